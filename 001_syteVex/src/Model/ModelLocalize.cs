@@ -22,7 +22,7 @@ namespace syteVex.Model {
 			ci = DependencyService.Get<ILocalize>().GetCurrentCultureInfo();
 		}
 
-		public static string GetString(string key, string comment)
+		public static string GetString(string key, string comment = null)
 		{				
 			// A new ResourceManager is built on every call.
 			ResourceManager resmgr = new ResourceManager("syteVex.Resx.AppResource", typeof(ModelLocalize).GetTypeInfo().Assembly); 

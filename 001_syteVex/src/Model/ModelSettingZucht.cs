@@ -1,5 +1,4 @@
 using syteVex.Resx;
-using syteVex.Klassen.DB;
 using SQLite.Net;
 using syteVex.DatenModel;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using syteVex.Klassen;
-using syteVex.Klassen.DB;
 using syteVex.DatenModel;
 using syteVex.Resx;
 

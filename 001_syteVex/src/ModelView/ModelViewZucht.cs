@@ -61,7 +61,7 @@ namespace syteVex.ModelView
         /// or the animal's age in days is outside the open range AlterStart..AlterEnde.
         /// doppelteIdent is true when more than one stock record matches.
         /// </summary>
-        public static String getDsaId(String tierId, String typId, out Boolean doppelteIdent)
+        public static String getDsaId(String tierId, String typId, ref Boolean doppelteIdent)
         {
             doppelteIdent = false;
             String DsaID = "";
@@ -266,7 +266,7 @@ namespace syteVex.ModelView
         /// entry, ordered by Para2, take precedence; otherwise the values come from the stock
         /// record. Returns the first stock record, or null if there is none.
         /// </summary>
-        public static valtedor_AfETier getTierDaten(String DsaId, out Dictionary<String, String> Tier, out Dictionary<String, String> Linear, out Dictionary<String, String> Kommentar)
+        public static valtedor_AfETier getTierDaten(String DsaId, ref Dictionary<String, String> Tier, ref Dictionary<String, String> Linear, ref Dictionary<String, String> Kommentar)
         {
             var conn = ServiceLocator.Datenbank.GetConnectionDB();
             // The out dictionaries are the shared ModelZucht instances, not copies, so changes

@@ -1,4 +1,4 @@
-namespace syteVex.Droid.DRATENORWebServicedbSwin {
+namespace syteVex.DRATENORWebServicedbSwin {
     using System;
     
     
