@@ -12,6 +12,7 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using syteVex.Droid;
 using syteVex.Klassen;
 

@@ -9,6 +9,8 @@ using Android.Views.InputMethods;
 using ZXing.Mobile;
 using Android.Content.PM;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using Tier = syteVex.Droid.Klassen.Tier;
 using syteVex.Klassen;
 using syteVex.Model;
 using System.Data;

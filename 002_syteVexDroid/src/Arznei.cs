@@ -9,6 +9,7 @@ using Android.Views;
 using Android.Widget;
 using syteVex.Klassen;
 using syteVex.Droid.Klassen;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 using syteVex.ModelView;
 using syteVex.Model;
 

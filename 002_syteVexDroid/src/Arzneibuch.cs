@@ -4,7 +4,6 @@ using Android.SE.Omapi;
 using Android.Views;
 using Android.Widget;
 using syteVex.Droid.Klassen;
-using syteVex.Droid.TableView;
 using syteVex.Model;
 using System.Text;
 

@@ -9,6 +9,8 @@ using Android.Bluetooth;
 using System.Collections.Generic;
 using System.Collections;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 using System.Threading;
 using Android.Content;
 using Android.Gestures;

@@ -7,6 +7,7 @@ using Android.Views;
 using Android.Widget;
 using syteVex.DatenModel;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using syteVex.Klassen;
 using AutoCompleteTextView = Android.Widget.AutoCompleteTextView;
 

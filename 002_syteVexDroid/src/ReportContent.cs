@@ -12,11 +12,6 @@ using syteVex.Droid;
 using syteVex.DatenModel;
 using syteVex.Klassen;
 using syteVex.ModelView;
-using syteVex.View;
-using ModalCloseQRCode.Klassen.DatenModel.BelegenDaten;
-using ModalCloseQRCode.Klassen.DatenModel.StammDaten;
-using ModalCloseQRCode.Klassen.DatenModel.Tansfer;
-using ModalCloseQRCode.Klassen.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -215,7 +210,7 @@ namespace syteVex.Droid
 
         private void Init()
         {
-            IEnumerable<Report> stammSauen = null;
+            IEnumerable<DatenModel.Report> stammSauen = null;
             switch (tab)
             {
                 case "Belegt":

@@ -5,6 +5,8 @@ using Android.Views.InputMethods;
 using System.Data;
 using syteVex.Klassen;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using Tier = syteVex.Droid.Klassen.Tier;
 using Android.Content;
 using System;
 using Android.Views;

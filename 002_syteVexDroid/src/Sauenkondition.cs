@@ -8,6 +8,7 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using syteVex.Model;
 using syteVex.Droid.Klassen;
+using Tier = syteVex.Droid.Klassen.Tier;
 using syteVex.Klassen;
 using syteVex.DatenModel;
 using syteVex.ModelView;

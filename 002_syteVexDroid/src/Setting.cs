@@ -2,6 +2,8 @@ using System;
 using syteVex.Model;
 using syteVex.Klassen;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 using Android.App;
 using Android.OS;
 using Android.Widget;

@@ -9,6 +9,8 @@ using Android.OS;
 using syteVex.Model;
 using syteVex.Klassen;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 
 namespace syteVex.Droid
 {

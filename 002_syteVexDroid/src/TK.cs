@@ -8,6 +8,9 @@ using Android.OS;
 using syteVex.Klassen;
 using syteVex.Model;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
+using Tier = syteVex.Droid.Klassen.Tier;
 
 namespace syteVex.Droid
 {

@@ -18,6 +18,7 @@ using syteVex.DatenModel;
 using syteVex.Klassen;
 using syteVex.Model;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using Android.Text;
 
 namespace syteVex.Droid
@@ -145,10 +146,10 @@ namespace syteVex.Droid
 
 		}
 
-		private void addData(IEnumerable<Report> stammSauen)
+		private void addData(IEnumerable<DatenModel.Report> stammSauen)
 		{
 			int i = 0;
-			foreach (Report stammSau in stammSauen)
+			foreach (DatenModel.Report stammSau in stammSauen)
 			{
 				// Rows with an odd index get a grey background so neighbouring sows are easier to
 				// tell apart.
@@ -197,7 +198,7 @@ namespace syteVex.Droid
 
 		private void tabelleFuellen()
 		{
-			IEnumerable<Report> sauen = null;
+			IEnumerable<DatenModel.Report> sauen = null;
 			// "3" plus the two day settings pick the sows shown; the list is rebuilt each time a
 			// date is set.
 			sauen = ModelViewReport.getSauDatenBelegt("3", Settings.AnzahlTageTK, Settings.AnzahlTageTKBis);

@@ -10,6 +10,7 @@ using Android.Widget;
 using Android.OS;
 using syteVex.DatenModel;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using syteVex.Klassen;
 using ZXing;
 using ZXing.Mobile;

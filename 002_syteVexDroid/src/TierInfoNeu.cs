@@ -13,6 +13,7 @@ using Android.Content.Res;
 using ZXing;
 using ZXing.Mobile;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using Android.Graphics;
 using syteVex.Model;
 using syteVex.Klassen;

@@ -11,6 +11,9 @@ using Android.Content;
 using Android.Content.PM;
 using syteVex.Model;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
+using Tier = syteVex.Droid.Klassen.Tier;
 using syteVex.Klassen;
 
 namespace syteVex.Droid

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Web.Services;
 using Android.App;
 using Android.Content.PM;
 using Android.OS;

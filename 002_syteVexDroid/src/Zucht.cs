@@ -1,4 +1,6 @@
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
+using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 using syteVex.Klassen;
 using syteVex.ModelView;
 using System;

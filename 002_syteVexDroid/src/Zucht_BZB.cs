@@ -13,9 +13,9 @@ using System.Data;
 using System.Xml.Serialization;
 using syteVex.Klassen;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using syteVex.Model;
 using syteVex.ModelView;
-using syteVex.Droid.CustomControls;
 using syteVex.DatenModel;
 
 namespace syteVex.Droid

@@ -11,6 +11,7 @@ using syteVex.ModelView;
 using ZXing.Mobile;
 using syteVex.DatenModel;
 using syteVex.Droid.Klassen;
+using Settings = syteVex.Droid.Klassen.Settings;
 using syteVex.Klassen;
 
 namespace syteVex.Droid

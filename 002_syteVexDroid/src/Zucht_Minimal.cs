@@ -16,6 +16,7 @@ using syteVex.Droid.Klassen;
 using AndroidHUD;
 using ZXing.Mobile;
 using ZXing;
+using Result = ZXing.Result;
 
 namespace syteVex.Droid
 {

@@ -6,6 +6,16 @@ namespace SQLite.Net
 {
     public class SQLiteConnection : global::SQLite.SQLiteConnection
     {
+        /// <summary>
+        /// Runs on the machine's own libsqlite3, as Mono.Data.Sqlite does, so both connections accept the
+        /// same SQL (the SQLite bundled with sqlite-net refuses double-quoted string literals).
+        /// </summary>
+        static SQLiteConnection()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::SQLite.SQLiteConnection).TypeHandle);
+            SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_sqlite3());
+        }
+
         public SQLiteConnection(ISQLitePlatform platform, string databasePath) : base(databasePath) { }
     }
 }
