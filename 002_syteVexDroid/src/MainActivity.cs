@@ -45,6 +45,7 @@ namespace syteVex.Droid
         private Button buttonZucht;
         private Button buttonSauKond;
         private string datenStand = "";
+        private bool datenZuAlt = false;
         private bool runFirstTime = true;
         private int versionsCode = 0;
 
@@ -315,8 +316,8 @@ namespace syteVex.Droid
         {
             base.OnResume();
 
-            // The enabled state here depends only on the farm database file: it must exist and not
-            // be empty. The age of the data is not checked again on resume.
+            // The enabled state here depends on the farm database file: it must exist and not be
+            // empty, and Init must not have found its data older than 14 days.
             if (!File.Exists(syteVex.Klassen.Settings.pfad))
             {
                 buttonTierinfo.Enabled = false;
@@ -341,19 +342,19 @@ namespace syteVex.Droid
                 // An empty file, 0 bytes, counts the same as no file.
                 if (f.Length > 0)
                 {
-                    buttonTierinfo.Enabled = true;
-                    buttonBelegen.Enabled = true;
-                    buttonAbferkeln.Enabled = true;
-                    buttonAbsetzen.Enabled = true;
-                    buttonTK.Enabled = true;
-                    buttonSau.Enabled = true;
-                    buttonSauKond.Enabled = true;
-                    buttonRauschekontrolle.Enabled = true;
-                    buttonArzneibuch.Enabled = true;
+                    buttonTierinfo.Enabled = !datenZuAlt;
+                    buttonBelegen.Enabled = !datenZuAlt;
+                    buttonAbferkeln.Enabled = !datenZuAlt;
+                    buttonAbsetzen.Enabled = !datenZuAlt;
+                    buttonTK.Enabled = !datenZuAlt;
+                    buttonSau.Enabled = !datenZuAlt;
+                    buttonSauKond.Enabled = !datenZuAlt;
+                    buttonRauschekontrolle.Enabled = !datenZuAlt;
+                    buttonArzneibuch.Enabled = !datenZuAlt;
                     buttonSetup.Enabled = true;
                     // Zucht and SauKond are enabled here, but their visibility is decided
                     // separately below, by whether their table exists.
-                    buttonZucht.Enabled = true;
+                    buttonZucht.Enabled = !datenZuAlt;
 
                     try
                     {
@@ -524,11 +525,10 @@ namespace syteVex.Droid
                                 {
 
                                 });
-                                // Clearing istBtr here only disables the work buttons that Init
-                                // sets further down. OnResume decides the enabled state from the
-                                // database file alone, so those buttons are enabled again on the
-                                // next resume.
+                                // Clearing istBtr disables the work buttons that Init sets further
+                                // down; datenZuAlt keeps them disabled when OnResume runs.
                                 istBtr = false;
+                                datenZuAlt = true;
                             }
                             else if (dt < DateTime.Now.AddDays(-7))
                             {

@@ -53,6 +53,9 @@ namespace Launcher
                 case "longtap": View(w[1]).PerformLongClick(); return null;
                 case "type":
                     return ((TextView)View(w[1])).TypeText(w.Length > 2 ? w[2] : "") ? null : "not typed (disabled or hidden)";
+                case "input":
+                    EditText field = Host.TopDialog == null ? null : Host.Views(Host.TopDialog.ContentView).OfType<EditText>().FirstOrDefault();
+                    return field != null && field.TypeText(rest) ? null : "no text field in the dialog";
                 case "key":
                     View(w[1]).RequestFocus();
                     return View(w[1]).DispatchKey(w.Length > 2 ? Enum.Parse<Keycode>(w[2], true) : Keycode.Enter) ? null : "key not handled";
@@ -102,7 +105,8 @@ namespace Launcher
                 }
                 if (d is ProgressDialog progress) s.AppendLine("   progress " + progress.Progress + "/" + progress.Max);
                 if (d is DatePickerDialog date) s.AppendLine("   date " + date.DatePicker.DateTime.ToString("yyyy-MM-dd"));
-                if (d.ContentView != null) Describe(s, d.ContentView, "   ");
+                View content = d is AlertDialog withView ? withView.CustomView : d.ContentView;
+                if (content != null) Describe(s, content, "   ");
                 string buttons = string.Join(" | ", d.ButtonTexts.Where(t => t.Length > 0));
                 if (buttons.Length > 0) s.AppendLine("   buttons: " + buttons);
             }
@@ -132,7 +136,7 @@ namespace Launcher
                 var line = new StringBuilder(indent + (id ?? "-") + " " + v.GetType().Name);
                 if (v is TextView t)
                 {
-                    line.Append(" \"" + t.Text + "\"");
+                    line.Append(" \"" + t.Text.Replace("\n", "\\n").Replace("\r", "") + "\"");
                     if (t.Text.Length == 0 && t.Hint.Length > 0) line.Append(" hint \"" + t.Hint + "\"");
                     if (t.ShownTextColor != null) line.Append(" text-colour " + Colour(t.ShownTextColor.Value));
                 }

@@ -3,7 +3,7 @@ namespace Launcher
 {
     public static class Program
     {
-        const string Help = "commands: tap ID | longtap ID | type ID TEXT | key ID [KEY] | pick ID INDEX | check ID | tab ID INDEX | menu ITEM | popup ITEM | dialog BUTTON|INDEX | date YYYY-MM-DD | scan [TEXT] | folder PATH | back | screen | help | quit";
+        const string Help = "commands: tap ID | longtap ID | type ID TEXT | input TEXT (into the dialog) | key ID [KEY] | pick ID INDEX | check ID | tab ID INDEX | menu ITEM | popup ITEM | dialog BUTTON|INDEX | date YYYY-MM-DD | scan [TEXT] | folder PATH | back | screen | help | quit";
 
         public static int Main(string[] args)
         {

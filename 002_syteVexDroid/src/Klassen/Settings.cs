@@ -16,31 +16,11 @@ namespace syteVex.Droid.Klassen
         // Resource.Raw.valtedor: Vorlage der Einstellungsdatenbank
         private const int VorlageSettingsDb = 2131558400;
 
-        private static System.Uri storageUri = null;
-
         /// <summary>
-        /// Ordner, der über das Storage Access Framework für die Sicherungsdateien gewählt wurde.
-        /// Wird unter dem Schlüssel StorageUri in T_Einstellungen gespeichert; null, solange keiner
-        /// gewählt ist.
+        /// Ordner, der über das Storage Access Framework für die Sicherungsdateien gewählt wurde;
+        /// null, solange keiner gewählt ist (MainActivity speichert ihn unter dem Schlüssel StorageUri).
         /// </summary>
-        public static System.Uri StorageUri
-        {
-            get
-            {
-                if (storageUri == null)
-                {
-                    string wert = getSettings(DB_StorageUri);
-                    if (wert.Length > 0)
-                        System.Uri.TryCreate(wert, UriKind.Absolute, out storageUri);
-                }
-                return storageUri;
-            }
-            set
-            {
-                storageUri = value;
-                setSettings(DB_StorageUri, value == null ? "" : value.ToString());
-            }
-        }
+        public static System.Uri StorageUri { get; set; }
 
         public static DataTable getData(string sqlString)
         {
