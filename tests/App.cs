@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Reflection;
 using Launcher;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -27,8 +28,9 @@ namespace syteVex.Tests
         public static string[] Mails() => Directory.GetFiles(Path.Combine(Folder, "mails"), "*.eml");
     }
 
-    [CollectionDefinition("app")]
-    public class AppCollection : ICollectionFixture<Servers> { }
+    /// <summary>Tests of jobs that talk to the servers; the other tests need none.</summary>
+    [CollectionDefinition("servers")]
+    public class ServersCollection : ICollectionFixture<Servers> { }
 
     /// <summary>Starts the app on a fresh phone: one data folder for the whole run (the core keeps its paths in statics),
     /// emptied before each start.</summary>
@@ -40,15 +42,7 @@ namespace syteVex.Tests
         public static string FarmDb => Path.Combine(Library, "valtedor_btr.sdf");
         public static string SettingsDb => Path.Combine(Library, "valtedor.sdf");
 
-        public static string Repo
-        {
-            get
-            {
-                string d = AppContext.BaseDirectory;
-                while (!File.Exists(Path.Combine(d, "syteVex.slnx"))) d = Path.GetDirectoryName(d);
-                return d;
-            }
-        }
+        public static string Repo => typeof(App).Assembly.GetCustomAttributes<System.Reflection.AssemblyMetadataAttribute>().Single(a => a.Key == "Repo").Value;
 
         public static readonly string Backup = Path.Combine(Root, "backup");
 

@@ -5,7 +5,7 @@ using Xunit;
 namespace syteVex.Tests
 {
     /// <summary>The start, the main menu and its options menu (jobs J01–J05).</summary>
-    [Collection("app")]
+    [Collection("servers")]
     public class StartTests
     {
         static bool Enabled(string id) => Host.FindView(id).Enabled;
