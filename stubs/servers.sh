@@ -23,6 +23,10 @@ wait_port() {
 case "$1" in
   start)
     stop
+    sleep 0.5
+    for port in 80 587; do
+      (echo > "/dev/tcp/127.0.0.1/$port") 2>/dev/null && { echo "servers.sh: port $port is in use (servers of another data folder?)" >&2; exit 1; }
+    done
     pfx=$(bash "$here/machine-setup.sh")
     for project in MailServer DataExchangeServer; do
       [ -f "$here/$project/bin/Debug/net10.0/$project.dll" ] || dotnet build -v q "$here/$project" >&2

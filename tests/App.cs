@@ -26,6 +26,18 @@ namespace syteVex.Tests
         }
 
         public static string[] Mails() => Directory.GetFiles(Path.Combine(Folder, "mails"), "*.eml");
+
+        /// <summary>A user of the data-exchange server (state folder layout of stubs/DataExchangeServer/State.cs), with
+        /// nothing ready and nothing pending.</summary>
+        public static string User(string name, string password)
+        {
+            string user = Path.Combine(Folder, "exchange", "users", name);
+            if (Directory.Exists(user)) Directory.Delete(user, true);
+            Directory.CreateDirectory(Path.Combine(user, "ready"));
+            Directory.CreateDirectory(Path.Combine(user, "pending"));
+            File.WriteAllText(Path.Combine(user, "password"), password);
+            return user;
+        }
     }
 
     /// <summary>Tests of jobs that talk to the servers; the other tests need none.</summary>
@@ -57,6 +69,9 @@ namespace syteVex.Tests
             prepare?.Invoke();
             return new Phone(Data);
         }
+
+        /// <summary>The app started again on the same phone, its files kept.</summary>
+        public static Phone Restart() => new Phone(Data);
 
         /// <summary>A farm database from the app's template with a farm and a data date daysOld days back.</summary>
         public static void Farm(string nr, string name, int daysOld, params string[] optionalTables)

@@ -486,6 +486,8 @@ namespace syteVex.Droid
                 // If initialising the settings fails, istBtr stays false and the user can only
                 // quit. The rest of Init keeps running until the dialog is confirmed.
                 syteVex.Klassen.Settings.initSettings();
+                // The texts follow the language just read from the settings.
+                ModelLocalize.updateLocal();
                 istBtr = File.Exists(syteVex.Klassen.Settings.pfad);
             }
             catch (Exception ex)

@@ -8,7 +8,7 @@ namespace syteVex.Klassen
 {
     public class Datentransfer
     {
-        public static bool SFlag = Settings.SFlag;
+        public static bool SFlag { get { return Settings.SFlag; } }
         public static string CryptInternetPasswort = "<CRYPT_PASSWORD>";
         public static string DRATENORUrlSSL = "http://filetransfer.example/dbs/OhneAuth/FileTransfer.ashx";
 
