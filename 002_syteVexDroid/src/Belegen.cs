@@ -732,10 +732,10 @@ namespace syteVex.Droid
     /// </summary>
     private void ComboBox_BtrEber_Speichern()
     {
-      DataTable tab = Klassen.Settings.getData("SELECT EberBezeichnung from T_BetriebsEber where LOWER(EberBezeichnung)='" + sqlWert($"{autoCompleteTextViewEberNr.Text}".ToString()) + "'");
+      DataTable tab = Klassen.Settings.getData("SELECT EberBezeichnung from T_BetriebsEber where LOWER(EberBezeichnung)='" + sqlWert($"{autoCompleteTextViewEberNr.Text}".ToString().ToLower()) + "'");
       if (tab.Rows.Count > 0)
       {
-        Klassen.Settings.setData("DELETE from T_BetriebsEber where LOWER(EberBezeichnung)='" + sqlWert($"{autoCompleteTextViewEberNr.Text}".ToString()) + "'");
+        Klassen.Settings.setData("DELETE from T_BetriebsEber where LOWER(EberBezeichnung)='" + sqlWert($"{autoCompleteTextViewEberNr.Text}".ToString().ToLower()) + "'");
       }
       Klassen.Settings.setData("INSERT into T_BetriebsEber(EberBezeichnung,EberHerkunft,EberBesamungsart,Speicherdatum) VALUES ('" + sqlWert($"{autoCompleteTextViewEberNr.Text}".ToString()) + "','" + sqlWert(Codes.TextToCode(spinnerHerkunft.SelectedItem.ToString(), "E_01")) + "','" + sqlWert(Codes.TextToCode(spinnerBesArt.SelectedItem.ToString(), "X_BA")) + "','" + $"{DateTime.Now:dd.MM.yyyy HH:mm:ss}" + "')");
       ComboBox_BtrEber_fuellen();

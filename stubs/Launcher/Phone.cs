@@ -130,7 +130,7 @@ namespace Launcher
             if (root == null) return;
             foreach (View v in Host.Views(root))
             {
-                string id = v.Id == Android.Views.View.NoId ? null : Host.IdName(v.Id);
+                string id = v.Id == Android.Views.View.NoId ? null : Host.IdName(v.Id) ?? "#" + v.Id;
                 bool shows = id != null || v is TextView || v is AdapterView;
                 if (!shows || !v.IsShown) continue;
                 var line = new StringBuilder(indent + (id ?? "-") + " " + v.GetType().Name);

@@ -199,6 +199,13 @@ namespace Android.Widget
             }
         }
 
+        /// <summary>Losing the focus closes the suggestion list (after the focus listeners), as on Android.</summary>
+        internal override void OnFocusChanged(bool gained)
+        {
+            base.OnFocusChanged(gained);
+            if (!gained) DismissDropDown();
+        }
+
         public void PerformCompletion()
         {
             if (IsPopupShowing && ListSelection >= 0) PickSuggestion(ListSelection);

@@ -497,10 +497,11 @@ namespace AndroidStandIn
             return framework == null ? null : "android:" + framework;
         }
 
-        /// <summary>The id of a Resource.Id name (or "android:NAME"), or -1.</summary>
+        /// <summary>The id of a Resource.Id name (or "android:NAME", or "#N" for an id the code gave by number), or -1.</summary>
         public static int IdOf(string idName)
         {
             if (string.IsNullOrEmpty(idName)) return -1;
+            if (idName[0] == '#') return int.TryParse(idName.Substring(1), out int number) ? number : -1;
             string name = idName;
             if (name.StartsWith("@+id/", StringComparison.Ordinal)) name = name.Substring(5);
             else if (name.StartsWith("@id/", StringComparison.Ordinal)) name = name.Substring(4);
