@@ -133,13 +133,13 @@ namespace syteVex.Droid
         }
 
         /// <summary>
-        /// Pressing back passes only the receipt to ArzneibuchActivity and does not run
-        /// DatenSpeichern, so changes to the entries are discarded.
+        /// Pressing back passes only the receipt to ArzneibuchActivity, into the entry of the slot
+        /// it was chosen for, and does not run DatenSpeichern, so other changes are discarded.
         /// </summary>
         public override void OnBackPressed()
         {
             base.OnBackPressed();
-            ArzneibuchActivity.ArzneiBeleg = ArzneiBeleg;
+            ArzneibuchActivity.Arzneimittel[AufrufArznei].Bel = ArzneiBeleg;
             Finish();
         }
 

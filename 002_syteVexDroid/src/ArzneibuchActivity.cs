@@ -42,6 +42,7 @@ namespace syteVex.Droid
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
+            mitident = Intent.GetBooleanExtra("mitIdent", mitident);
 
             // Create your application here
             SetContentView(Resource.Layout.ArzneibuchActivity);
@@ -67,6 +68,8 @@ namespace syteVex.Droid
         protected override void OnResume()
         {
             base.OnResume();
+            mitident = Intent.GetBooleanExtra("mitIdent", mitident);
+            ElementeDefinieren();
 
             editTextTiernummer.Text = tierListe;
             // The animal list is space-separated, so the count is spaces plus one for a non-empty

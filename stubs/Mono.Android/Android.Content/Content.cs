@@ -127,6 +127,8 @@ namespace Android.Content
 
         public string GetStringExtra(string name) => extras.TryGetValue(name, out object v) ? v as string : null;
 
+        public bool GetBooleanExtra(string name, bool defaultValue) => extras.TryGetValue(name, out object v) && v is bool b ? b : defaultValue;
+
         public override string ToString()
         {
             var sb = new StringBuilder("Intent {");
