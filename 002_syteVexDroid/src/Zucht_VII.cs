@@ -869,10 +869,14 @@ namespace syteVex.Droid
                 // Tier, Linear and Kommentar are passed by ref, so after this call the static
                 // dictionaries hold this animal's stored values, which fill the fields below.
                 valtedor_AfETier _tier = ModelViewZucht.getTierDaten(this.DSaId, ref Tier, ref Linear, ref Kommentar);
+                Zucht.Kommentar = Kommentar;
 
                 this.editTextKombination.Text = _tier.HerkV.ToString() + "x" + _tier.HerkM.ToString();
                 this.editTextMutter.Text = _tier.MutterId;
                 this.editTextWurf.Text = _tier.WurfDat.ToString();
+                // Age in days from the test date and the litter date; the litter date is parsed
+                // back from the text set just above. It comes before the weight, from which LTZ is derived.
+                this.editTextAlter.Text = Convert.ToString(ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)));
 
                 this.editTextVKOhrmarke.Text = Tier["VKOhrm"];
                 this.editTextBucht.Text = Tier["Bucht"];
@@ -881,9 +885,6 @@ namespace syteVex.Droid
                 this.editTextZitzenRe.Text = Tier["ZitzenR"];
                 this.editTextStuelp.Text = Tier["Stülp"];
                 this.editTextAbgesch.Text = Tier["Abgesch"];
-                // Age in days from the test date and the litter date; the litter date is parsed
-                // back from the text set just above.
-                this.editTextAlter.Text = Convert.ToString(ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)));
 
                 this.editTextSP1.Text = Linear["SP1"];
                 this.editTextSP2.Text = Linear["SP2"];

@@ -910,6 +910,8 @@ namespace syteVex.Droid
                     editTextKombination.Text = valtedor_AfETier.HerkV + "x" + valtedor_AfETier.HerkM;
                     editTextMutter.Text = valtedor_AfETier.MutterId;
                     editTextWurf.Text = valtedor_AfETier.WurfDat.ToString();
+                    // Age is needed before the weight is set, because LTZ is derived from it.
+                    editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
 
                     // These keys must exist in Tier. A missing key throws KeyNotFoundException.
                     editTextVKOhrmarke.Text = Tier["VKOhrm"];
@@ -919,10 +921,6 @@ namespace syteVex.Droid
                     editTextZitzenRe.Text = Tier["ZitzenR"];
                     editTextStuelp.Text = Tier["Stülp"];
                     editTextAbgesch.Text = Tier["Abgesch"];
-
-                    // Age is needed before the weight is set again, because LTZ is derived from
-                    // it.
-                    editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
 
                     // Stored codes are shown as text, and DatenSpeichern turns them back into
                     // codes with TextToCode.
