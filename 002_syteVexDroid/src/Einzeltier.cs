@@ -116,11 +116,10 @@ namespace syteVex.Droid
                     ArrayAdapter<string> adapterWurfDt = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, lstStrings2);
                     adapterWurfDt.SetDropDownViewResource(Android.Resource.Layout.SimpleDropDownItem1Line);
                     autoCompleteTextViewWurfDt.Adapter = adapterWurfDt;
-                    // This narrowing passes the raw number field text rather than the resolved
-                    // tierId. The date is re-read from the field and reformatted from dd.MM.yyyy
-                    // to yyyy-MM-dd. For example, "03.04.2021" becomes "2021-04-03".
-                    // Convert.ToDateTime throws on text it cannot parse.
-                    SfETier = ModelView.ModelViewEinzeltier.getTierData(tierId, autoCompleteTextViewTierNr.Text, string.Format("{0:yyyy-MM-dd}", Convert.ToDateTime(autoCompleteTextViewWurfDt.Text)));
+                    // This narrows by number, mother and litter date. The date is re-read from the
+                    // field and reformatted from dd.MM.yyyy to yyyy-MM-dd. For example, "03.04.2021"
+                    // becomes "2021-04-03". Convert.ToDateTime throws on text it cannot parse.
+                    SfETier = ModelView.ModelViewEinzeltier.getTierData(tierId, autoCompleteTextViewMutter.Text, string.Format("{0:yyyy-MM-dd}", Convert.ToDateTime(autoCompleteTextViewWurfDt.Text)));
                     // The transponder field is only enabled when exactly one record remains. If
                     // two or more remain, the field stays as it was.
                     if (SfETier != null && SfETier.Count() == 1) 

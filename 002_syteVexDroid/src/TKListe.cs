@@ -207,6 +207,7 @@ namespace syteVex.Droid
 			// it came.
 			sauen.OrderBy(BelDat => BelDat);
 
+			addHeader();
 			if(sauen.Count() > 0)
 			{
 				addData(sauen);

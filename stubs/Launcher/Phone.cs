@@ -64,7 +64,9 @@ namespace Launcher
                     int index = int.Parse(w[2]);
                     if (p is AutoCompleteTextView auto) return auto.PickSuggestion(index) ? null : "no such suggestion";
                     return ((Spinner)p).Pick(index) ? null : "no such entry";
-                case "check": return View(w[1]).Tap() ? null : "not tapped (disabled or hidden)";
+                case "check":
+                    View box = View(w[1]);   // a box toggles on a tap even when no click listener is set
+                    return box.Tap() || box.Enabled && box.IsShown ? null : "not tapped (disabled or hidden)";
                 case "tab": ((TabHost)View(w[1])).CurrentTab = int.Parse(w[2]); return null;
                 case "menu": return Host.SelectMenuItem(rest) ? null : "no such menu item";
                 case "popup": return Host.PickPopupItem(rest) ? null : "no such popup item";

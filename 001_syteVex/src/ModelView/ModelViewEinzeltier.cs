@@ -40,7 +40,7 @@ namespace syteVex.ModelView {
         } 
         // Daten Einzeltier holen Sauen
         public static IEnumerable<valtedor_SfETier> getTierData(string TierIdent, string MutterID = null) {
-            string SQL = "select * from valtedor_SfETier where IdentNr = ? and SauIntern = ?";
+            string SQL = "select * from valtedor_SfETier where IdentNr = ? and SauName = ?";
 
             IEnumerable<valtedor_SfETier> datas = ServiceLocator.Datenbank.GetConnectionDB().Query<valtedor_SfETier>(SQL, TierIdent ?? "", MutterID ?? "");
 
@@ -52,7 +52,7 @@ namespace syteVex.ModelView {
         } 
         // Daten Einzeltier holen Ferkel
         public static IEnumerable<valtedor_SfETier> getTierData(string TierIdent, string MutterID = null, string WurfDt = null) {
-            string SQL = "select * from valtedor_SfETier where IdentNr = ? and SauIntern = ? and WurfDat = ?";
+            string SQL = "select * from valtedor_SfETier where IdentNr = ? and SauName = ? and WurfDat = ?";
 
             IEnumerable<valtedor_SfETier> datas = ServiceLocator.Datenbank.GetConnectionDB().Query<valtedor_SfETier>(SQL, TierIdent ?? "", MutterID ?? "", WurfDt ?? "");
 

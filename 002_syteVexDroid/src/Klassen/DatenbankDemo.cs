@@ -803,7 +803,7 @@ namespace syteVex.Droid.Klassen
                             900000 + lfd, m.DSaID, Iso(z.Wurf.Value), sex, 0, sex == "M" && p % 4 == 1 ? "K" : "", ident,
                             "", trp, verl, verl > 0 ? De(z.Wurf.Value.AddDays(2)) : "", (p == 3 && z.Anom > 0) ? 1 : 0, "", "",
                             Komma(1.1 + (p % 6) * 0.1), De(z.Wurf.Value),
-                            "", "", "", "", sex == "W" ? "Z" : "M", m.DSaID.ToString(), m.Nr);
+                            "", null, "", null, sex == "W" ? "Z" : "M", m.DSaID.ToString(), m.Nr);   // no weighing yet: the dates are NULL
                     }
                 }
             }
