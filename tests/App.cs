@@ -101,4 +101,26 @@ namespace syteVex.Tests
             return rows;
         }
     }
+
+    /// <summary>What the screen tests share: the phone, its commands, and what a view or the newest message shows.</summary>
+    public abstract class ScreenTest
+    {
+        protected Launcher.Phone phone;
+
+        protected void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
+
+        /// <summary>A sow number typed into a field and confirmed with Enter.</summary>
+        protected void Sow(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
+
+        protected static string Text(string id) => ((Android.Widget.TextView)AndroidStandIn.Host.FindView(id)).Text;
+
+        protected static bool Enabled(string id) => AndroidStandIn.Host.FindView(id).Enabled;
+
+        protected static string Selected(string spinner) => ((Android.Widget.Spinner)AndroidStandIn.Host.FindView(spinner)).SelectedItem.ToString();
+
+        /// <summary>The message of the newest open message dialog.</summary>
+        protected static string Message => AndroidStandIn.Host.OpenDialogs.OfType<Android.App.AlertDialog>().LastOrDefault(d => d.MessageText.Length > 0)?.MessageText ?? "";
+
+        protected static string Dsa(string sau) => App.Rows(App.FarmDb, "select DSaID from valtedor_StammSau where Sau = '" + sau + "'").Single()[0].ToString();
+    }
 }

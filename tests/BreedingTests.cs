@@ -11,11 +11,10 @@ namespace syteVex.Tests
     /// <summary>The breeding tests on the demo farm's young animals (jobs J30–J35): the early test, the regular test in
     /// each breeding view (0 Minimal on Zucht_Vorab, 1 Zucht_VII, 2 Zucht_BZB, 3 Zucht_LPA) and the comment screen.</summary>
     [Collection("screens")]
-    public class BreedingTests
+    public class BreedingTests : ScreenTest
     {
         const string Nr = "autoCompleteTextViewTierNr", VII = "Zucht_autoCompleteTextView_Ohrmarke", Lpa = "autoCompleteTextViewNr";
         static readonly string Today = DateTime.Today.ToString("dd.MM.yyyy");
-        Phone phone;
 
         /// <summary>A new start on the demo farm, with the breeding settings a new app process starts with (all tests
         /// share one process), then the given commands.</summary>
@@ -29,16 +28,12 @@ namespace syteVex.Tests
             Do(lines);
         }
 
-        void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
-
         /// <summary>The breeding view chosen in the settings (tab "Zucht"), back on the main menu.</summary>
         void View(int ansicht) => Do("tap buttonSetup", "tab tabHost 2", "pick spinnerAnsicht " + ansicht, "tap buttonSave", "dialog OK", "back");
 
         void Animal(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
 
         void CloseDialogs() { for (int i = 0; i < 5 && Host.OpenDialogs.Count > 0; i++) phone.Do("dialog positive"); }
-
-        static string Text(string id) => ((TextView)Host.FindView(id)).Text;
 
         static List<string> Messages => Host.OpenDialogs.OfType<AlertDialog>().Select(d => d.MessageText).Where(m => m.Length > 0).ToList();
 

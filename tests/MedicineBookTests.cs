@@ -10,11 +10,10 @@ namespace syteVex.Tests
     /// <summary>The medicine book (jobs J21–J24): treatments with and without animal identity, the animal list, the
     /// medicines with their receipts, the tab host the toolbar opens and the main menu's choice.</summary>
     [Collection("screens")]
-    public class MedicineBookTests
+    public class MedicineBookTests : ScreenTest
     {
         static readonly string Today = DateTime.Today.ToString("dd.MM.yyyy");
         static readonly string Cols = string.Join(",", Enumerable.Range(1, 28).Select(i => "Para" + i));
-        Phone phone;
 
         /// <summary>A new start on the demo farm, then the given commands. The statics a new app process would start
         /// with are put back first (all tests share one process).</summary>
@@ -30,15 +29,7 @@ namespace syteVex.Tests
             Do(lines);
         }
 
-        void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
-
-        static string Text(string id) => ((TextView)Host.FindView(id)).Text;
-
         static int Count(string spinner) => ((Spinner)Host.FindView(spinner)).Count;
-
-        static string Selected(string spinner) => ((Spinner)Host.FindView(spinner)).SelectedItem.ToString();
-
-        static string Message => Host.OpenDialogs.OfType<AlertDialog>().LastOrDefault(d => d.MessageText.Length > 0)?.MessageText ?? "";
 
         /// <summary>The treatments saved by the app: only in the settings database, as the demo's own pending one
         /// stands only in the farm database.</summary>

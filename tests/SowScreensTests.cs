@@ -12,11 +12,10 @@ namespace syteVex.Tests
     /// <summary>The sow screens on the demo farm (jobs J12–J17, J36): animal information and litters, Belegen,
     /// Abferkeln, Absetzen, losses/transfers/anomalies, the toolbar and the camera scan.</summary>
     [Collection("screens")]
-    public class SowScreensTests
+    public class SowScreensTests : ScreenTest
     {
         const string Bel = "autoCompleteTextViewTierNr", Abf = "fAbferkeln_AutoCompleteTextViewTierNr", Abs = "AutoCompleteTextView_Tiernr";
         static readonly string Today = DateTime.Today.ToString("dd.MM.yyyy");
-        Phone phone;
 
         /// <summary>A new start on the demo farm made by WebLogin's "Demodatenbank erstellen", then the given commands.
         /// The statics a new app process would start with are put back first (all tests share one process).</summary>
@@ -29,21 +28,6 @@ namespace syteVex.Tests
             phone.Do("tap buttonSend");
             Do(lines);
         }
-
-        void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
-
-        void Sow(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
-
-        static string Text(string id) => ((TextView)Host.FindView(id)).Text;
-
-        static bool Enabled(string id) => Host.FindView(id).Enabled;
-
-        static string Selected(string spinner) => ((Spinner)Host.FindView(spinner)).SelectedItem.ToString();
-
-        /// <summary>The message of the newest open message dialog.</summary>
-        static string Message => Host.OpenDialogs.OfType<AlertDialog>().LastOrDefault(d => d.MessageText.Length > 0)?.MessageText ?? "";
-
-        static string Dsa(string sau) => App.Rows(App.FarmDb, "select DSaID from valtedor_StammSau where Sau = '" + sau + "'").Single()[0].ToString();
 
         static string Leb(string sau) => App.Rows(App.FarmDb, "select leb from valtedor_abf where DSaID = " + Dsa(sau)).Single()[0].ToString();
 

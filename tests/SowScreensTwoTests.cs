@@ -11,14 +11,13 @@ namespace syteVex.Tests
     /// <summary>The sow screens on the demo farm (jobs J18–J20, J25–J29): TK single and list, Rauschekontrolle,
     /// Sauenkondition, Sau-Abgang, transponders of sows and piglets, and the report.</summary>
     [Collection("screens")]
-    public class SowScreensTwoTests
+    public class SowScreensTwoTests : ScreenTest
     {
         const string Nr = "autoCompleteTextViewTierNr", AbgNr = "AutoCompleteTextViewTierNr", Kond = "autoComplete_TierNr", Stored = "Die Daten wurden gespeichert.",
             Belegt = "Die Sau ist belegt. Für diese Sau ist hier keine Eingabe möglich.";
         static readonly DateTime Today = DateTime.Today, Yesterday = Today.AddDays(-1);
         static string De(DateTime d) => d.ToString("dd.MM.yyyy");
         static string Iso(DateTime d) => d.ToString("yyyy-MM-dd");
-        Phone phone;
 
         /// <summary>A new start on the demo farm ("Demodatenbank erstellen"), then the commands; the statics a new app
         /// process starts with are put back first (all tests share one process).</summary>
@@ -37,15 +36,7 @@ namespace syteVex.Tests
             Do(lines);
         }
 
-        void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
-        void Sow(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
-
-        static string Text(string id) => ((TextView)Host.FindView(id)).Text;
-        static bool Enabled(string id) => Host.FindView(id).Enabled;
         static bool Checked(string id) => ((CompoundButton)Host.FindView(id)).Checked;
-        static string Message => Host.OpenDialogs.OfType<AlertDialog>().LastOrDefault(d => d.MessageText.Length > 0)?.MessageText ?? "";
-
-        static string Dsa(string sau) => App.Rows(App.FarmDb, "select DSaID from valtedor_StammSau where Sau = '" + sau + "'").Single()[0].ToString();
 
         /// <summary>The pending transactions of one kind (Para1..Para50, optionally of one sow), the same in both databases.</summary>
         static List<string[]> Saved(string kind, string sau = null)
