@@ -12,70 +12,42 @@ namespace syteVex.DRATENORWebServicedbSwin
     {
         public bool IsUserValidWithVersionCheck(string UserName, string Password, string ClientVersion, string GeraeteID, string Betriebssystem)
         {
-            webServiceSoapClient client = new webServiceSoapClient();
-            try
-            {
-                webServiceSoap dienst = client;
-                return dienst.EndIsUserValidWithVersionCheck(dienst.BeginIsUserValidWithVersionCheck(UserName, Password, ClientVersion, GeraeteID, Betriebssystem, null, null));
-            }
-            finally
-            {
-                schliessen(client);
-            }
+            return aufrufen(dienst => dienst.EndIsUserValidWithVersionCheck(dienst.BeginIsUserValidWithVersionCheck(UserName, Password, ClientVersion, GeraeteID, Betriebssystem, null, null)));
         }
 
         public string[] GetFileList(string UserName, string Password)
         {
-            webServiceSoapClient client = new webServiceSoapClient();
-            try
-            {
-                webServiceSoap dienst = client;
-                return dienst.EndGetFileList(dienst.BeginGetFileList(UserName, Password, null, null));
-            }
-            finally
-            {
-                schliessen(client);
-            }
+            return aufrufen(dienst => dienst.EndGetFileList(dienst.BeginGetFileList(UserName, Password, null, null)));
         }
 
         public string getDBMD5Checksum(string UserName, string Password)
         {
-            webServiceSoapClient client = new webServiceSoapClient();
-            try
-            {
-                webServiceSoap dienst = client;
-                return dienst.EndgetDBMD5Checksum(dienst.BegingetDBMD5Checksum(UserName, Password, null, null));
-            }
-            finally
-            {
-                schliessen(client);
-            }
+            return aufrufen(dienst => dienst.EndgetDBMD5Checksum(dienst.BegingetDBMD5Checksum(UserName, Password, null, null)));
         }
 
         public void DeleteDatabase(string UserName, string Password)
         {
-            webServiceSoapClient client = new webServiceSoapClient();
-            try
-            {
-                webServiceSoap dienst = client;
-                dienst.EndDeleteDatabase(dienst.BeginDeleteDatabase(UserName, Password, null, null));
-            }
-            finally
-            {
-                schliessen(client);
-            }
+            aufrufen(dienst => { dienst.EndDeleteDatabase(dienst.BeginDeleteDatabase(UserName, Password, null, null)); return true; });
         }
 
         // Ein fehlerhafter Kanal kann nicht mehr geschlossen werden, er wird dann abgebrochen.
-        private static void schliessen(webServiceSoapClient client)
+        private static T aufrufen<T>(Func<webServiceSoap, T> aufruf)
         {
+            webServiceSoapClient client = new webServiceSoapClient();
             try
             {
-                client.Close();
+                return aufruf(client);
             }
-            catch (Exception)
+            finally
             {
-                client.Abort();
+                try
+                {
+                    client.Close();
+                }
+                catch (Exception)
+                {
+                    client.Abort();
+                }
             }
         }
     }

@@ -22,26 +22,23 @@ namespace syteVex.Droid.Klassen
 
         public static void showMessage(Activity ctx, string title, string message, string buttonText, EventHandler<DialogClickEventArgs> onButton)
         {
-            ctx.RunOnUiThread(() =>
-            {
-                new AlertDialog.Builder(ctx)
-                    .SetTitle(title)
-                    .SetMessage(message)
-                    .SetPositiveButton(buttonText, onButton ?? ((sender, args) => { }))
-                    .Show();
-            });
+            showMessage(ctx, title, message, buttonText, onButton, null, null);
         }
 
+        /// <summary>
+        /// Meldung mit zwei Knöpfen; ohne negativeText nur mit dem ersten.
+        /// </summary>
         public static void showMessage(Activity ctx, string title, string message, string positiveText, EventHandler<DialogClickEventArgs> onPositive, string negativeText, EventHandler<DialogClickEventArgs> onNegative)
         {
             ctx.RunOnUiThread(() =>
             {
-                new AlertDialog.Builder(ctx)
+                AlertDialog.Builder builder = new AlertDialog.Builder(ctx)
                     .SetTitle(title)
                     .SetMessage(message)
-                    .SetPositiveButton(positiveText, onPositive ?? ((sender, args) => { }))
-                    .SetNegativeButton(negativeText, onNegative ?? ((sender, args) => { }))
-                    .Show();
+                    .SetPositiveButton(positiveText, onPositive ?? ((sender, args) => { }));
+                if (negativeText != null)
+                    builder.SetNegativeButton(negativeText, onNegative ?? ((sender, args) => { }));
+                builder.Show();
             });
         }
 
@@ -50,13 +47,7 @@ namespace syteVex.Droid.Klassen
         /// </summary>
         public static void showSave(Activity ctx)
         {
-            ctx.RunOnUiThread(() =>
-            {
-                new AlertDialog.Builder(ctx)
-                    .SetMessage(ModelLocalize.GetString("F_Daten_gespeichert"))
-                    .SetPositiveButton(ModelLocalize.GetString("F_OK"), (sender, args) => { })
-                    .Show();
-            });
+            showMessage(ctx, null, ModelLocalize.GetString("F_Daten_gespeichert"), ModelLocalize.GetString("F_OK"), null);
         }
     }
 }
