@@ -83,10 +83,11 @@ namespace syteVex.Tests
             Sow("autoCompleteTextViewTierNrInfoNeu", "150");
             Do("tap #100");
             Assert.Equal("WurfInfo SauNr 150", phone.Current.Title);
-            var litter = App.Rows(App.FarmDb, "select leb, abg from valtedor_skProd where DSaID = " + Dsa("150") + " and BelNr = 1").Single();
+            var litter = App.Rows(App.FarmDb, "select leb, abg, WurfDat, AbsDat from valtedor_skProd where DSaID = " + Dsa("150") + " and BelNr = 1").Single();
             Assert.Equal("1", Text("editTextTierWurfinfoBelNr"));
             Assert.Equal(litter[0].ToString(), Text("editTextTierWurfinfoLGF"));
             Assert.Equal(litter[1].ToString(), Text("editTextTierWurfinfoAGF"));
+            Assert.Equal(((DateTime)litter[3] - (DateTime)litter[2]).Days.ToString(), Text("editTextTierWurfinfoSt"));
             Do("tab tabHost 1");
             Assert.Equal("schwache Rausche", Text("editTextBelegenKommentar1"));
             Assert.Equal("Geburt nachts", Text("editTextAbferkelnBemerkung"));

@@ -239,6 +239,10 @@ namespace syteVex.Tests
         public void SauAbgang_sends_a_nursing_sow_to_Absetzen_or_locks_the_input()
         {
             Demo("tap buttonSau", "dialog 0");
+            Sow(AbgNr, "999");
+            Assert.Equal("Es wurde kein Tier mit SauNr. 999 gefunden.", Message);
+            Do("dialog OK");
+            Assert.False(Enabled("SauAbgangButtonSave"));
             Sow(AbgNr, "240");
             Assert.Equal("Die Sau ist noch ferkelführend und wurde nicht abgesetzt. Möchten Sie die Sau jetzt absetzen?", Message);
             Do("dialog Nein");

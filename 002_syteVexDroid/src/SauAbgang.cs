@@ -463,7 +463,7 @@ namespace syteVex.Droid
                 buttonSave.Enabled = false;
                 editTextDatum.Enabled = false;
 
-                MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler"), ModelLocalize.GetString("F_Tierinfo_KeinTierGefunden"),
+                MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler"), string.Format(ModelLocalize.GetString("F_Tierinfo_KeinTierGefunden"), typId, tierId),
                     ModelLocalize.GetString("F_OK"),
                     delegate (object sender, DialogClickEventArgs args)
                     {

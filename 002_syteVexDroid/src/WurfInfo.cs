@@ -165,7 +165,7 @@ namespace syteVex.Droid
 
             // Row 0 of the litter table is read by column position, not by name: 0 mating date,
             // 1-4 boar and origin pairs, 5 farrowing date, 6-8 born alive, stillborn and lost, 9
-            // weaning date, 10 weaned count, 11-13 moved in, moved out and head count. A change to
+            // weaning date, 10 weaned count, 11-13 moved in, moved out and suckling days. A change to
             // the column order or count of getWurfData shifts every field on screen.
             DataTable oDt = Tier.getWurfData(DSaId, WurfNr);
             if (oDt.Rows.Count > 0)

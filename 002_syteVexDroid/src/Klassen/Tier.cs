@@ -68,13 +68,13 @@ namespace syteVex.Droid.Klassen
         /// <summary>
         /// Ein Wurf (DSaID und BelNr) mit 14 Spalten in fester Reihenfolge: 0 Belegdatum, 1 Eber 1,
         /// 2 Herkunft Eber 1, 3 Eber 2, 4 Herkunft Eber 2, 5 Wurfdatum, 6 lebend, 7 tot, 8 Verluste,
-        /// 9 Absetzdatum, 10 abgesetzt, 11 zugesetzt, 12 weggesetzt, 13 Bestand (lebend - Verluste +
-        /// zugesetzt - weggesetzt, leer vor dem Abferkeln). Daten als yyyy-MM-dd.
+        /// 9 Absetzdatum, 10 abgesetzt, 11 zugesetzt, 12 weggesetzt, 13 Säugetage (Tage vom Wurf- bis
+        /// zum Absetzdatum, leer solange nicht abgesetzt). Daten als yyyy-MM-dd.
         /// </summary>
         public static DataTable getWurfData(string dsaId, string wurfNr)
         {
             return getDataParameter("SELECT date(BelDat), Eber1Nr, Eber1Herk, Eber2Nr, Eber2Herk, date(WurfDat), leb, tot, Verl, " +
-                                    "date(AbsDat), abg, zuges, wegges, leb - ifnull(Verl, 0) + ifnull(zuges, 0) - ifnull(wegges, 0) " +
+                                    "date(AbsDat), abg, zuges, wegges, CAST(julianday(date(AbsDat)) - julianday(date(WurfDat)) AS INTEGER) " +
                                     "FROM valtedor_skProd WHERE DSaID = @DSaID AND BelNr = @BelNr", dsaId, wurfNr);
         }
 
