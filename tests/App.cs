@@ -109,8 +109,8 @@ namespace syteVex.Tests
 
         protected void Do(params string[] lines) { foreach (string line in lines) phone.Do(line); }
 
-        /// <summary>A sow number typed into a field and confirmed with Enter.</summary>
-        protected void Sow(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
+        /// <summary>An animal number typed into a field and confirmed with Enter.</summary>
+        protected void Animal(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
 
         protected static string Text(string id) => ((Android.Widget.TextView)AndroidStandIn.Host.FindView(id)).Text;
 

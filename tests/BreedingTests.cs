@@ -31,8 +31,6 @@ namespace syteVex.Tests
         /// <summary>The breeding view chosen in the settings (tab "Zucht"), back on the main menu.</summary>
         void View(int ansicht) => Do("tap buttonSetup", "tab tabHost 2", "pick spinnerAnsicht " + ansicht, "tap buttonSave", "dialog OK", "back");
 
-        void Animal(string field, string nr) => Do("type " + field + " " + nr, "key " + field);
-
         void CloseDialogs() { for (int i = 0; i < 5 && Host.OpenDialogs.Count > 0; i++) phone.Do("dialog positive"); }
 
         static List<string> Messages => Host.OpenDialogs.OfType<AlertDialog>().Select(d => d.MessageText).Where(m => m.Length > 0).ToList();

@@ -46,7 +46,7 @@ namespace syteVex.Tests
         public void Tierinfo_shows_a_sow_with_her_litters()
         {
             Demo("tap buttonTierinfo");
-            Sow("autoCompleteTextViewTierNrInfoNeu", "150");
+            Animal("autoCompleteTextViewTierNrInfoNeu", "150");
             Assert.Equal("Tierinformation Tiernr. 150", phone.Current.Title);
             Assert.Equal("150", Text("textBoxTiernrInfoNeu"));
             Assert.Equal("belegt", Text("textBoxStatusInfoNeu"));
@@ -65,11 +65,11 @@ namespace syteVex.Tests
             for (int i = 0; i < 3; i++)
             {
                 Do("pick tier_spinner " + byType[i, 0]);
-                Sow("autoCompleteTextViewTierNrInfoNeu", byType[i, 1]);
+                Animal("autoCompleteTextViewTierNrInfoNeu", byType[i, 1]);
                 Assert.Equal(byType[i, 2], Text("textBoxTiernrInfoNeu"));
             }
             Do("pick tier_spinner 0");
-            Sow("autoCompleteTextViewTierNrInfoNeu", "999");
+            Animal("autoCompleteTextViewTierNrInfoNeu", "999");
             Assert.Equal("Es wurde kein Tier mit SauNr. 999 gefunden.", Message);
             Assert.Equal("240", Text("textBoxTiernrInfoNeu"));
         }
@@ -80,7 +80,7 @@ namespace syteVex.Tests
             Demo();
             App.Sql(App.FarmDb, "update valtedor_skProd set Belkom1 = '2', AbfBem = 'Geburt nachts' where DSaID = @p0 and BelNr = 1", int.Parse(Dsa("150")));
             Do("tap buttonTierinfo");
-            Sow("autoCompleteTextViewTierNrInfoNeu", "150");
+            Animal("autoCompleteTextViewTierNrInfoNeu", "150");
             Do("tap #100");
             Assert.Equal("WurfInfo SauNr 150", phone.Current.Title);
             var litter = App.Rows(App.FarmDb, "select leb, abg, WurfDat, AbsDat from valtedor_skProd where DSaID = " + Dsa("150") + " and BelNr = 1").Single();
@@ -97,7 +97,7 @@ namespace syteVex.Tests
         public void Belegen_records_a_first_and_a_second_boar_of_one_round()
         {
             Demo("tap buttonBelegen", "dialog 2");
-            Sow(Bel, "284");
+            Animal(Bel, "284");
             Assert.Equal("1. Belegaktion", Text("textViewBelegAnzahl"));
             Do("type autoBEL_EberNr E101", "key autoBEL_EberNr", "type autoBEL_SpermaMenge 2", "type autoKom1 3", "tap buttonbelSpeichern");
             Assert.Equal("Die Daten wurden gespeichert.", Message);
@@ -106,7 +106,7 @@ namespace syteVex.Tests
             Assert.Equal("3", first[28]);
 
             Do("dialog OK");
-            Sow(Bel, "284");
+            Animal(Bel, "284");
             Assert.Equal("2. Belegaktion", Text("textViewBelegAnzahl"));
             Do("type autoBEL_EberNr E103", "key autoBEL_EberNr", "type autoBEL_SpermaMenge 1", "tap buttonbelSpeichern");
             var second = Saved("284")[1];
@@ -152,17 +152,17 @@ namespace syteVex.Tests
         public void Belegen_refuses_an_unknown_sow_a_nursing_sow_and_a_fourth_boar()
         {
             Demo("tap buttonBelegen", "dialog 0");
-            Sow(Bel, "999");
+            Animal(Bel, "999");
             Assert.Equal("Es wurde kein Tier mit SauNr. 999 gefunden.", Message);
             Assert.False(Enabled("autoBEL_EberNr"));
             Do("dialog OK");
-            Sow(Bel, "240");
+            Animal(Bel, "240");
             Assert.Equal("Die Sau ist ferkelführend. Für diese Sau ist hier keine Eingabe möglich.", Message);
             Assert.False(Enabled("autoBEL_EberNr"));
             Do("dialog OK");
-            Sow(Bel, "259");   // nursing, but her Absetzen is pending
+            Animal(Bel, "259");   // nursing, but her Absetzen is pending
             Assert.True(Enabled("autoBEL_EberNr"));
-            Sow(Bel, "102");
+            Animal(Bel, "102");
             Assert.Equal("Für diese Sau sind bereits drei Belegungen erfasst. Weitere Belegungen sind nicht möglich.", Message);
             Assert.Equal(App.Rows(App.FarmDb, "select Eber3Nr from valtedor_bel where DSaID = " + Dsa("102")).Single()[0], Text("autoBEL_EberNr"));
             Assert.False(Enabled("buttonbelSpeichern"));
@@ -175,11 +175,11 @@ namespace syteVex.Tests
             Demo();
             App.Sql(App.SettingsDb, "insert into T_BetriebsEber (EberBezeichnung, EberHerkunft, EberBesamungsart, Speicherdatum) values ('EBX', '1', '', '01.12.2026 10:00:00')");
             Do("tap buttonBelegen", "dialog 0");
-            Sow(Bel, "284");
+            Animal(Bel, "284");
             Do("type autoBEL_EberNr EBX", "key autoBEL_EberNr", "type autoBEL_SpermaMenge 1", "tap buttonbelSpeichern");
             Assert.Equal("Bitte wählen Sie die Besamungsart aus.", Message);
             Do("dialog OK");
-            Sow(Bel, "284");
+            Animal(Bel, "284");
             Do("type autoBEL_EberNr X99", "key autoBEL_EberNr", "tap buttonbelSpeichern");
             Assert.Equal("KB-Eber ungeprüft", Selected("spinnerBesStat"));
             Assert.Equal("Bitte wählen Sie die Herkunft des Ebers aus.", Message);
@@ -199,7 +199,7 @@ namespace syteVex.Tests
             int sow = int.Parse(Dsa("230")), target = int.Parse(Dsa("240"));
             App.Sql(App.FarmDb, "insert into valtedor_vers (DSaID, Vers1Anz, Vers1SauIntern) values (@p0, 1, @p1)", target, sow);
             Do("tap buttonAbferkeln");
-            Sow(Abf, "230");
+            Animal(Abf, "230");
             Do("type fAbferkeln_AutoCompleteTextViewLebend 12", "type fAbferkeln_AutoCompleteTextViewTot 1",
                 "tap fAbferkeln_ButtonVerluste", "type autoCompleteTextViewAnzahl1 2", "type autoCompleteTextViewGrund1 1", "tap buttonOk",
                 "tap fAbferkeln_ButtonVersetzen", "type autoCompleteTextViewAnzahl1 -1", "type autoCompleteTextViewGrund1 501", "tap buttonOk");
@@ -222,7 +222,7 @@ namespace syteVex.Tests
         public void Abferkeln_before_108_days_saves_only_an_abortion_and_after_125_days_nothing()
         {
             Demo("tap buttonAbferkeln");
-            Sow(Abf, "221");
+            Animal(Abf, "221");
             Do("type fAbferkeln_AutoCompleteTextViewLebend 5", "tap fAbferkeln_ButtonSave");
             Assert.Contains("erst 105 Tage vergangen", Message);
             Assert.EndsWith("keine lebend geborenen Ferkel eingetragen werden.", Message);
@@ -233,14 +233,14 @@ namespace syteVex.Tests
             var abort = Saved("221").Single();
             Assert.Equal(new[] { "Abferkeln", "0", "10" }, new[] { abort[0], abort[5], abort[8] });
 
-            Sow(Abf, "222");
+            Animal(Abf, "222");
             Do("tap fAbferkeln_ButtonSave");
             Assert.EndsWith("106 Tage vergangen, der Wurf gilt als Abort. Soll der Wurf als Abort gespeichert werden?", Message);
             Do("dialog Ja");
             abort = Saved("222").Single();
             Assert.Equal(new[] { "Abferkeln", "0", "10" }, new[] { abort[0], abort[5], abort[8] });
 
-            Sow(Abf, "280");
+            Animal(Abf, "280");
             Do("type fAbferkeln_AutoCompleteTextViewLebend 11", "tap fAbferkeln_ButtonSave");
             Assert.Contains("Seit der Belegung sind 130 Tage vergangen. Die Sau hat vermutlich umgerauscht", Message);
             Assert.Empty(Saved("280"));
@@ -250,7 +250,7 @@ namespace syteVex.Tests
         public void Absetzen_records_the_weaning_and_moves_the_stored_losses_and_anomalies_into_it()
         {
             Demo("tap buttonAbsetzen");
-            Sow(Abs, "241");   // her litter has 1 loss (code 3) and 1 anomaly (code 2) stored
+            Animal(Abs, "241");   // her litter has 1 loss (code 3) and 1 anomaly (code 2) stored
             string weaned = (int.Parse(Leb("241")) - 1).ToString();
             Assert.Equal(weaned, Text("autoCompleteTextView_Lebend"));
             Do("type autoCompleteTextView_Tot 6", "type autoCompleteTextView_Kommentar1 1", "tap button_save");
@@ -266,7 +266,7 @@ namespace syteVex.Tests
         public void Absetzen_books_a_broken_piglet_balance_as_loss_or_transfer_only_when_asked_yes()
         {
             Demo("tap buttonAbsetzen");
-            Sow(Abs, "240");
+            Animal(Abs, "240");
             Do("type autoCompleteTextView_Lebend " + (int.Parse(Leb("240")) - 3), "tap button_save");
             Assert.StartsWith("Die Ferkelbilanz stimmt nicht: Es fehlen 3 Ferkel", Message);
             Do("dialog Nein");
@@ -277,7 +277,7 @@ namespace syteVex.Tests
             Assert.Equal(new[] { "Absetzen", (int.Parse(Leb("240")) - 3).ToString() }, new[] { rows[1][0], rows[1][5] });
 
             Do("dialog OK");
-            Sow(Abs, "242");
+            Animal(Abs, "242");
             Do("type autoCompleteTextView_Lebend " + (int.Parse(Leb("242")) + 2), "tap button_save");
             Assert.StartsWith("Die Ferkelbilanz stimmt nicht: Es wurden 2 Ferkel mehr abgesetzt", Message);
             Do("dialog Ja");
@@ -288,10 +288,10 @@ namespace syteVex.Tests
         public void The_toolbar_clears_saves_switches_screens_and_exits()
         {
             Demo("tap buttonAbsetzen");
-            Sow(Abs, "240");
+            Animal(Abs, "240");
             Do("menu toolbarRevert");
             Assert.Equal("", Text("autoCompleteTextView_Lebend"));
-            Sow(Abs, "240");
+            Animal(Abs, "240");
             Do("menu toolbarSave");
             Assert.Equal("Die Daten wurden gespeichert.", Message);
             Assert.Single(Saved("240"));

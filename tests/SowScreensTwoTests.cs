@@ -60,7 +60,7 @@ namespace syteVex.Tests
         public void TK_single_saves_the_result_of_a_sow_for_the_check_date()
         {
             Demo("tap buttonTK", "dialog 0");
-            Sow(Nr, "150");
+            Animal(Nr, "150");
             Do("date " + Iso(Yesterday), "check checkBoxFraglich", "tap buttonSave");
             Assert.Equal(Stored, Message);
             Assert.Equal(new[] { "TK_Kontrolle", "0", Dsa("150"), De(Yesterday), "2" }, Saved("TK_Kontrolle", "150").Single()[2..6].Prepend("TK_Kontrolle"));
@@ -71,7 +71,7 @@ namespace syteVex.Tests
         public void TK_single_codes_positive_questionable_negative_one_choice_per_sow_and_day()
         {
             Demo("tap buttonTK", "dialog 0");
-            Sow(Nr, "133");   // checked positive today
+            Animal(Nr, "133");   // checked positive today
             Assert.True(Checked("checkBoxPositiv"));
             Do("date " + Iso(Yesterday));
             Assert.False(Checked("checkBoxPositiv"));
@@ -81,14 +81,14 @@ namespace syteVex.Tests
             for (int i = 0; i < 3; i++)
             {
                 Do("dialog OK");
-                Sow(Nr, sows[i, 0]);
+                Animal(Nr, sows[i, 0]);
                 Do("dialog OK", "check " + sows[i, 1], "check " + sows[i, 2]);   // the second box unticks the first
                 Assert.False(Checked(sows[i, 1]));
                 Do("tap buttonOk");
                 Assert.Equal(sows[i, 3], Saved("TK_Kontrolle", sows[i, 0]).Single()[5]);
             }
             Do("dialog OK");
-            Sow(Nr, "133");
+            Animal(Nr, "133");
             Do("date " + Iso(Today), "check checkBoxNegativ", "tap buttonSave");   // replaces today's result (the delete runs on the farm database)
             Assert.Equal("3", App.Rows(App.FarmDb, "select Para6 from valtedor_vorgaenge where Para1 = 'TK_Kontrolle' and Para4 = '" + Dsa("133") + "'").Single()[0]);
         }
@@ -120,7 +120,7 @@ namespace syteVex.Tests
         public void Rauschekontrolle_saves_a_heat_check_of_a_weaned_sow()
         {
             Demo("tap buttonRauschekontrolle");
-            Sow(Nr, "284");
+            Animal(Nr, "284");
             Do("dialog OK", "check checkBoxDuldung", "tap buttonOk");
             Assert.Equal(Stored, Message);
             Assert.Equal(new[] { "brunst", "0", Dsa("284"), Today.AddHours(DateTime.Now.Hour).ToString("dd.MM.yyyy HH:mm:ss"), "4" },
@@ -134,7 +134,7 @@ namespace syteVex.Tests
             string[][] boxes = { new string[0], new[] { "checkBoxOhne", "checkBoxDuldung" }, new[] { "checkBoxRoetung", "checkBoxBelegaktion" } };
             foreach (string[] ticked in boxes)
             {
-                Sow(Nr, "285");
+                Animal(Nr, "285");
                 Do("dialog OK");
                 Do(ticked.Select(b => "check " + b).Append("tap buttonOk").ToArray());
                 Do("dialog OK");
@@ -148,14 +148,14 @@ namespace syteVex.Tests
         public void Rauschekontrolle_takes_a_served_sow_only_before_five_days_after_service()
         {
             Demo("tap buttonRauschekontrolle");
-            Sow(Nr, "287");   // served 3 days ago
+            Animal(Nr, "287");   // served 3 days ago
             Do("date " + Iso(Today.AddDays(1)));
             Assert.True(Enabled("buttonOk"));
             Do("tap editTextKontrolldatum", "date " + Iso(Today.AddDays(2)));
             Assert.Equal(Belegt, Message);
             Assert.False(Enabled("buttonOk"));
             Do("dialog OK");
-            Sow(Nr, "133");   // served 28 days ago
+            Animal(Nr, "133");   // served 28 days ago
             Assert.Equal(Belegt, Message);
             Assert.False(Enabled("buttonOk"));
         }
@@ -164,7 +164,7 @@ namespace syteVex.Tests
         public void Rauschekontrolle_Belegaktion_opens_Belegen_for_the_sow()
         {
             Demo("tap buttonRauschekontrolle");
-            Sow(Nr, "284");
+            Animal(Nr, "284");
             Do("dialog OK", "check checkBoxBelegaktion", "tap buttonOk");
             Assert.Equal("5", Saved("brunst", "284").Single()[5]);
             Assert.Equal(new[] { "MainActivity", "Rauschekontrolle", "Belegen" }, Host.Activities.Select(a => a.GetType().Name));
@@ -175,7 +175,7 @@ namespace syteVex.Tests
         public void Sauenkondition_saves_a_new_condition_record()
         {
             Demo("tap buttonSauKond");
-            Sow(Kond, "102");
+            Animal(Kond, "102");
             Do("dialog OK", "type editTextGewicht 250.5", "type editTextBCS 4", "tap editTextSpeck1", "type editTextSpeck1 18",
                 "type editTextZiLi 7", "type editTextZiRe 8", "type editTextTemperatur1 38.5", "tap saveData");
             Assert.Equal(Stored, Message);
@@ -187,15 +187,15 @@ namespace syteVex.Tests
         public void Sauenkondition_updates_a_pending_record_and_shows_transferred_ones_read_only()
         {
             Demo("tap buttonSauKond");
-            Sow(Kond, "102");
+            Animal(Kond, "102");
             Do("dialog OK", "type editTextGewicht 250", "type editTextSpeck1 18", "tap saveData", "dialog OK");
-            Sow(Kond, "102");   // measured today, not yet transferred
+            Animal(Kond, "102");   // measured today, not yet transferred
             Assert.Equal("250", Text("editTextGewicht"));
             Do("type editTextGewicht 260", "tap saveData");
             Assert.Equal(new[] { De(Today), "260", "", "18" }, Saved("SaKond", "102").Single()[4..8]);
 
             Do("dialog OK");
-            Sow(Kond, "101");   // records only in valtedor_SaKond
+            Animal(Kond, "101");   // records only in valtedor_SaKond
             var last = App.Rows(App.FarmDb, "select SauKoDat, Gewicht from valtedor_SaKond where DSaID = " + Dsa("101")).MaxBy(k => DateTime.Parse(k[0].ToString()));
             Assert.Equal(new[] { last[0], last[1] }, new[] { Text("editTextDatum"), Text("editTextGewicht") });
             Assert.False(Enabled("editTextGewicht"));
@@ -206,7 +206,7 @@ namespace syteVex.Tests
         public void Sauenkondition_refuses_values_out_of_range()
         {
             Demo("tap buttonSauKond");
-            Sow(Kond, "102");
+            Animal(Kond, "102");
             Do("dialog OK");
             string[,] bad = { { "editTextGewicht", "50", "ungültiger Wert für Gewicht" }, { "editTextSpeck2", "200", "ungültiger Wert für Speckmaße (2)" },
                 { "editTextZiRe", "19", "ungültiger Wert für Zitzen rechts" }, { "editTextTemperatur2", "20", "ungültiger Wert für Temp. 2" } };
@@ -225,7 +225,7 @@ namespace syteVex.Tests
         public void SauAbgang_saves_date_reason_and_buyer()
         {
             Demo("tap buttonSau", "dialog 0");
-            Sow(AbgNr, "286");
+            Animal(AbgNr, "286");
             Assert.Equal(De(Today.AddDays(10)), Text("SauAbgangTextViewWartezeitDatum"));
             Do("tap SauAbgangButtonSave");
             Assert.Equal("Bitte wählen Sie einen Abgangsgrund aus.", Message);
@@ -239,17 +239,17 @@ namespace syteVex.Tests
         public void SauAbgang_sends_a_nursing_sow_to_Absetzen_or_locks_the_input()
         {
             Demo("tap buttonSau", "dialog 0");
-            Sow(AbgNr, "999");
+            Animal(AbgNr, "999");
             Assert.Equal("Es wurde kein Tier mit SauNr. 999 gefunden.", Message);
             Do("dialog OK");
             Assert.False(Enabled("SauAbgangButtonSave"));
-            Sow(AbgNr, "240");
+            Animal(AbgNr, "240");
             Assert.Equal("Die Sau ist noch ferkelführend und wurde nicht abgesetzt. Möchten Sie die Sau jetzt absetzen?", Message);
             Do("dialog Nein");
             Assert.False(Enabled("SauAbgangButtonSave"));
-            Sow(AbgNr, "259");   // nursing, her Absetzen is pending
+            Animal(AbgNr, "259");   // nursing, her Absetzen is pending
             Assert.True(Enabled("SauAbgangButtonSave"));
-            Sow(AbgNr, "240");
+            Animal(AbgNr, "240");
             Do("dialog Ja");
             Assert.Equal(new[] { "MainActivity", "Absetzen" }, Host.Activities.Select(a => a.GetType().Name));
             Assert.Equal("Absetzen SauNr 240", phone.Current.Title);
@@ -271,7 +271,7 @@ namespace syteVex.Tests
         public void Einzeltier_assigns_a_transponder_to_a_piglet()
         {
             Demo("tap buttonSau", "dialog 2");
-            Sow(Nr, "DE094433380001");
+            Animal(Nr, "DE094433380001");
             Assert.Equal("4001", Text("editTextTransponder"));
             var piglet = App.Rows(App.FarmDb, "select SauIntern, WurfDat, ETierIntern, SauName from valtedor_SfETier where IdentNr = 'DE094433380001'").Single();
             Assert.Equal(piglet[3].ToString(), Text("autoCompleteTextViewMutter"));
@@ -289,7 +289,7 @@ namespace syteVex.Tests
             App.Sql(App.FarmDb, "insert into valtedor_SfETier select * from valtedor_SfETier where ETierIntern = 900105");
             App.Sql(App.FarmDb, "update valtedor_SfETier set ETierIntern = 900999, WurfDat = @p0 where rowid = (select max(rowid) from valtedor_SfETier)", Iso(Today.AddDays(-200)));
             Do("tap buttonSau", "dialog 2");
-            Sow(Nr, "DE094433380012");   // litters of 232 and (twice) 243
+            Animal(Nr, "DE094433380012");   // litters of 232 and (twice) 243
             Assert.Equal("232", Text("autoCompleteTextViewMutter"));
             Do("key " + Nr, "type autoCompleteTextViewMutter 243", "key " + Nr);
             Assert.Equal(De(Today.AddDays(-200)), Text("autoCompleteTextViewWurfDt"));
