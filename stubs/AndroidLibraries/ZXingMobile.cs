@@ -83,18 +83,24 @@ namespace ZXing.Mobile
         /// <summary>Raised (on the thread that called Scan) when a new scan starts waiting.</summary>
         public static event EventHandler ScanRequested;
 
+        /// <summary>Makes the given scan the waiting one (null: none waits) and returns the one that waited.</summary>
+        private static TaskCompletionSource<Result> Replace(TaskCompletionSource<Result> tcs, MobileBarcodeScanner scanner, MobileBarcodeScanningOptions options)
+        {
+            lock (gate)
+            {
+                TaskCompletionSource<Result> waited = pending;
+                pending = tcs;
+                pendingScanner = scanner;
+                pendingOptions = options;
+                return waited;
+            }
+        }
+
         internal static Task<Result> Request(MobileBarcodeScanner scanner, MobileBarcodeScanningOptions options)
         {
             // No RunContinuationsAsynchronously: the awaiting code continues on the thread that answers.
             var tcs = new TaskCompletionSource<Result>();
-            TaskCompletionSource<Result> replaced;
-            lock (gate)
-            {
-                replaced = pending;
-                pending = tcs;
-                pendingScanner = scanner;
-                pendingOptions = options;
-            }
+            TaskCompletionSource<Result> replaced = Replace(tcs, scanner, options);
             // Only one camera: a scan started while another waits ends the older one as cancelled.
             if (replaced != null)
                 Host.RunOnUiThread(() => replaced.TrySetResult(null));
@@ -109,14 +115,7 @@ namespace ZXing.Mobile
         /// </summary>
         public static bool Answer(string textOrNullForCancel)
         {
-            TaskCompletionSource<Result> tcs;
-            lock (gate)
-            {
-                tcs = pending;
-                pending = null;
-                pendingScanner = null;
-                pendingOptions = null;
-            }
+            TaskCompletionSource<Result> tcs = Replace(null, null, null);
             if (tcs == null)
                 return false;
             Result result = textOrNullForCancel == null
