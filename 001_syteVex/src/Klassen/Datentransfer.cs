@@ -34,7 +34,6 @@ namespace syteVex.Klassen
 			try
 			{
 				laufFlag = true;
-				req.IsUserValidWithVersionCheckAsync(encryptedLogin, encryptedPassword, _Version, DeviceID, ServiceLocator.Settings.GetDevice());
 				req.IsUserValidWithVersionCheckCompleted += (object sender, IsUserValidWithVersionCheckCompletedEventArgs args) =>
 				{
 					try
@@ -53,6 +52,7 @@ namespace syteVex.Klassen
 
 
 				};
+				req.IsUserValidWithVersionCheckAsync(encryptedLogin, encryptedPassword, _Version, DeviceID, ServiceLocator.Settings.GetDevice());
 			}
 			catch (Exception ee)
 			{
@@ -109,10 +109,19 @@ namespace syteVex.Klassen
 			webServiceSoapClient WService = new webServiceSoapClient();
 			string result = null;
 
-			WService.DatabaseExistsAsync(encryptedLogin, encryptedPassword);
 			WService.DatabaseExistsCompleted+=(object sender, DatabaseExistsCompletedEventArgs args) => {
-				result = args.Result.ToString();
+				try
+				{
+					result = args.Result.ToString();
+				}
+				catch (Exception ee)
+				{
+					FehlerText = ee.Message.ToString().Trim();
+					FehlerFlag = true;
+					result = bool.FalseString;
+				}
 			};
+			WService.DatabaseExistsAsync(encryptedLogin, encryptedPassword);
 
 
 			while (result == null)
