@@ -80,7 +80,7 @@ namespace syteVex.Model
 		}
 
 		/// <summary>
-		/// Merges all records of a sow, oldest first. Later non-null values override earlier ones.
+		/// Merges all records of a sow, oldest first. Later non-empty values override earlier ones.
 		/// With a konDate, merging stops at that date. The out flag is true when pending entries
 		/// were used rather than the valtedor_SaKond table.
 		/// </summary>
@@ -97,17 +97,16 @@ namespace syteVex.Model
 				foreach (valtedor_vorgaenge sauKondVorg in vorg) {
 					sauKond.DSaID = int.Parse(sauKondVorg.Para4);
 					sauKond.SauKoDat = ((sauKondVorg.Para5 != null) &&  (sauKondVorg.Para5.Trim().Length > 0)) ? sauKondVorg.Para5 : sauKond.SauKoDat;
-					sauKond.Gewicht = sauKondVorg.Para6 != null ? sauKondVorg.Para6 : sauKond.Gewicht;
-					// An empty Gewicht still overrides an earlier value, but an empty BCS or teat
-					// count keeps the earlier one.
+					sauKond.Gewicht = (sauKondVorg.Para6 != null) && (sauKondVorg.Para6 != "") ? sauKondVorg.Para6 : sauKond.Gewicht;
+					// An empty value keeps the earlier one.
 					sauKond.BCS =  (sauKondVorg.Para7 != null) && (sauKondVorg.Para7!="")    ? int.Parse(sauKondVorg.Para7) : sauKond.BCS;
-					sauKond.Speck1 = sauKondVorg.Para8 != null ? sauKondVorg.Para8 : sauKond.Speck1;
-					sauKond.Speck2 = sauKondVorg.Para9 != null ? sauKondVorg.Para9 : sauKond.Speck2;
-					sauKond.Speck3 = sauKondVorg.Para10 != null ? sauKondVorg.Para10 : sauKond.Speck3;
+					sauKond.Speck1 = (sauKondVorg.Para8 != null) && (sauKondVorg.Para8 != "") ? sauKondVorg.Para8 : sauKond.Speck1;
+					sauKond.Speck2 = (sauKondVorg.Para9 != null) && (sauKondVorg.Para9 != "") ? sauKondVorg.Para9 : sauKond.Speck2;
+					sauKond.Speck3 = (sauKondVorg.Para10 != null) && (sauKondVorg.Para10 != "") ? sauKondVorg.Para10 : sauKond.Speck3;
 					sauKond.ZiLi = (sauKondVorg.Para11 != null) && (sauKondVorg.Para11 != "") ? int.Parse(sauKondVorg.Para11) : sauKond.ZiLi;
 					sauKond.ZiRe = (sauKondVorg.Para12 != null) && (sauKondVorg.Para12 != "") ? int.Parse(sauKondVorg.Para12) : sauKond.ZiRe;
-					sauKond.KTemperatur1 = sauKondVorg.Para13 != null ? sauKondVorg.Para13 : sauKond.KTemperatur1;
-					sauKond.KTemperatur2 = sauKondVorg.Para14 != null ? sauKondVorg.Para14 : sauKond.KTemperatur2;
+					sauKond.KTemperatur1 = (sauKondVorg.Para13 != null) && (sauKondVorg.Para13 != "") ? sauKondVorg.Para13 : sauKond.KTemperatur1;
+					sauKond.KTemperatur2 = (sauKondVorg.Para14 != null) && (sauKondVorg.Para14 != "") ? sauKondVorg.Para14 : sauKond.KTemperatur2;
 					// A konDate of null throws here.
 					if ((konDate.Trim().Length > 0) && (konDate == sauKondVorg.Para5)) break;
 
