@@ -222,6 +222,7 @@ namespace syteVex.Tests
         public void Abferkeln_before_108_days_saves_only_an_abortion_and_after_125_days_nothing()
         {
             Demo("tap buttonAbferkeln");
+            App.Sql(App.FarmDb, "insert into valtedor_verl (DSaID, Verl1Anz, Verl1Code) values (@p0, 1, 2)", Dsa("221"));
             Animal(Abf, "221");
             Do("type fAbferkeln_AutoCompleteTextViewLebend 5", "tap fAbferkeln_ButtonSave");
             Assert.Contains("erst 105 Tage vergangen", Message);
@@ -232,6 +233,7 @@ namespace syteVex.Tests
             Do("dialog Ja");
             var abort = Saved("221").Single();
             Assert.Equal(new[] { "Abferkeln", "0", "10" }, new[] { abort[0], abort[5], abort[8] });
+            Assert.Empty(App.Rows(App.FarmDb, "select * from valtedor_verl where DSaID = " + Dsa("221")));   // the stored loss goes with the list
 
             Animal(Abf, "222");
             Do("tap fAbferkeln_ButtonSave");

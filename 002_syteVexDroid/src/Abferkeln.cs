@@ -579,19 +579,19 @@ namespace syteVex.Droid
             {
                 // Rows are sorted by comparing against the localized labels. These must match the
                 // texts addRowToTableAbgang was given, or the row is skipped.
-                if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste"))
+                if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste") && iVerl < 9)
                 {
                     aVerluste[iVerl, 0] = Abferkeln.aAbgang[iGrid][1].ToString().Trim();
                     aVerluste[iVerl, 1] = Abferkeln.aAbgang[iGrid][3].ToString().Trim();
                     iVerl += 1;
                 }
-                else if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen"))
+                else if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen") && iVers < 9)
                 {
                     aVersetzen[iVers, 0] = Abferkeln.aAbgang[iGrid][1].ToString().Trim();
                     aVersetzen[iVers, 1] = Abferkeln.aAbgang[iGrid][3].ToString().Trim();
                     iVers += 1;
                 }
-                else if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Anomalien"))
+                else if (Abferkeln.aAbgang[iGrid][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Anomalien") && iAnom < 9)
                 {
                     aAnomalien[iAnom, 0] = Abferkeln.aAbgang[iGrid][1].ToString().Trim();
                     aAnomalien[iAnom, 1] = Abferkeln.aAbgang[iGrid][3].ToString().Trim();
@@ -605,11 +605,10 @@ namespace syteVex.Droid
             Datenbank.setData(Datenbank.Abferkeln_SQL_Generieren(this.DsaId, editTextWurfdatum.Text, this.autoLebend.Text.ToString(), this.autoTot.Text.ToString(),
             this.autoMumien.Text.ToString(), Codes.TextToCode(autoKommentar1.Text, "K_30"), Codes.TextToCode(autoKommentar2.Text.ToString(), "K_30"), editTextBemerkung.Text));
 
-            // Existing loss rows are deleted only when new losses exist, so saving with none
-            // leaves the old valtedor_verl row in place.
+            // Existing loss rows are always deleted, and rewritten only when new losses exist.
+            Datenbank.setData("DELETE from valtedor_verl where DSaID=" + this.DsaId);
             if (iVerl > 0)
             {
-                Datenbank.setData("DELETE from valtedor_verl where DSaID=" + this.DsaId);
                 Datenbank.setData(Datenbank.Verluste_SQL_Generieren(this.DsaId, aVerluste[0, 0], aVerluste[0, 1], aVerluste[1, 0], aVerluste[1, 1],
                 aVerluste[2, 0], aVerluste[2, 1], aVerluste[3, 0], aVerluste[3, 1],
                 aVerluste[4, 0], aVerluste[4, 1],
@@ -619,9 +618,9 @@ namespace syteVex.Droid
                 aVerluste[8, 0], aVerluste[8, 1]
                 ));
             }
+            Datenbank.setData("DELETE from valtedor_vers where DSaID=" + this.DsaId);
             if (iVers > 0)
             {
-                Datenbank.setData("DELETE from valtedor_vers where DSaID=" + this.DsaId);
                 Datenbank.setData(Datenbank.Versetzen_SQL_Generieren(this.DsaId, aVersetzen[0, 0], aVersetzen[0, 1], aVersetzen[1, 0], aVersetzen[1, 1],
                  aVersetzen[2, 0], aVersetzen[2, 1], aVersetzen[3, 0], aVersetzen[3, 1],
                  aVersetzen[4, 0], aVersetzen[4, 1],
@@ -631,9 +630,9 @@ namespace syteVex.Droid
                  aVersetzen[8, 0], aVersetzen[8, 1]
                  ));
             }
+            Datenbank.setData("DELETE from valtedor_anom where DSaID=" + this.DsaId);
             if (iAnom > 0)
             {
-                Datenbank.setData("DELETE from valtedor_anom where DSaID=" + this.DsaId);
                 Datenbank.setData(Datenbank.Anomalien_SQL_Generieren(this.DsaId, aAnomalien[0, 0], aAnomalien[0, 1], aAnomalien[1, 0], aAnomalien[1, 1],
                 aAnomalien[2, 0], aAnomalien[2, 1], aAnomalien[3, 0], aAnomalien[3, 1],
                 aAnomalien[4, 0], aAnomalien[4, 1], aAnomalien[5, 0], aAnomalien[5, 1],
