@@ -628,7 +628,6 @@ namespace syteVex.Droid
                     if (dt.Rows[0].ItemArray[1].ToString().Trim().Length > 0)
                     {
                         autoAbgesetzt.Text = dt.Rows[0].ItemArray[1].ToString();
-                        lebGeboren = dt.Rows[0].ItemArray[1].ToString();
                     }
                     if (dt.Rows[0].ItemArray[2].ToString().Trim().Length > 0)
                     {
@@ -1361,11 +1360,19 @@ namespace syteVex.Droid
             iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[2, 0]); // Anzahl Versetzen subtrahieren
             iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[3, 0]); // Anzahl Versetzen subtrahieren
             iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[4, 0]); // Anzahl Versetzen subtrahieren
+            iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[5, 0]); // Anzahl Versetzen subtrahieren
+            iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[6, 0]); // Anzahl Versetzen subtrahieren
+            iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[7, 0]); // Anzahl Versetzen subtrahieren
+            iFerkelAbs = iFerkelAbs - Convert.ToInt16(sVersetzen[8, 0]); // Anzahl Versetzen subtrahieren
             iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[0, 0]); // Anzahl Verluste addieren
             iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[1, 0]); // Anzahl Verluste addieren
             iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[2, 0]); // Anzahl Verluste addieren
             iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[3, 0]); // Anzahl Verluste addieren
             iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[4, 0]); // Anzahl Verluste addieren
+            iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[5, 0]); // Anzahl Verluste addieren
+            iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[6, 0]); // Anzahl Verluste addieren
+            iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[7, 0]); // Anzahl Verluste addieren
+            iFerkelAbs = iFerkelAbs + Convert.ToInt16(sVerluste[8, 0]); // Anzahl Verluste addieren
 
             // Hineinspalten, ob negativ oder positiv Versetzen ist im Dialog!!!
             string sMeldung = "";
