@@ -70,6 +70,7 @@ namespace syteVex.Droid
         private Spinner spinnerArznei2;
         private Spinner spinnerArznei3;
         private Button buttonOK;
+        private string[] geladeneArznei = new string[3];
 
         /// <summary>
         /// The order matters: views are looked up first, then labels and adapters are set, then
@@ -84,8 +85,8 @@ namespace syteVex.Droid
             BeschriftungenSetzen();
             ComboboxenFuellen();
             EventsSetzen();
-            // Init runs after EventsSetzen, so the SetSelection calls in it may fire ItemSelected
-            // and overwrite ME and VA from the catalog.
+            // Init runs after EventsSetzen; the ItemSelected event caused by its SetSelection calls
+            // is skipped once for each slot with a stored ME, so the stored ME and VA are kept.
             Init();
         }
 
@@ -157,8 +158,9 @@ namespace syteVex.Droid
                     switch (l)
                     {
                         case 0:
-                            // Selects the spinner position matching the stored Name, which may
-                            // trigger splittenArznei through ItemSelected.
+                            // Selects the spinner position matching the stored Name; with a stored
+                            // ME, the resulting ItemSelected event skips splittenArznei once.
+                            geladeneArznei[0] = Arzneimittel[0].ME.Length > 0 ? Arzneimittel[0].Name : null;
                             spinnerArznei1.SetSelection(SpinnerData.getSelectedPosition(spinnerArznei1, Arzneimittel[0].Name));
                             editTextMT1.Text = Arzneimittel[0].MT;
                             editTextVA1.Text = Arzneimittel[0].VA;
@@ -167,6 +169,7 @@ namespace syteVex.Droid
                             editTextBed1.Text = Arzneimittel[0].Bed;
                             break;
                         case 1:
+                            geladeneArznei[1] = Arzneimittel[1].ME.Length > 0 ? Arzneimittel[1].Name : null;
                             spinnerArznei2.SetSelection(SpinnerData.getSelectedPosition(spinnerArznei2, Arzneimittel[1].Name));
                             editTextMT2.Text = Arzneimittel[1].MT;
                             editTextVA2.Text = Arzneimittel[1].VA;
@@ -175,6 +178,7 @@ namespace syteVex.Droid
                             editTextBed2.Text = Arzneimittel[1].Bed;
                             break;
                         case 2:
+                            geladeneArznei[2] = Arzneimittel[2].ME.Length > 0 ? Arzneimittel[2].Name : null;
                             spinnerArznei3.SetSelection(SpinnerData.getSelectedPosition(spinnerArznei3, Arzneimittel[2].Name));
                             editTextMT3.Text = Arzneimittel[2].MT;
                             editTextVA3.Text = Arzneimittel[2].VA;
@@ -223,21 +227,33 @@ namespace syteVex.Droid
             {
                 // Whitespace-only items, such as an empty first entry, are skipped; splittenArznei
                 // would fail on them.
-                if (spinnerArznei1.SelectedItem.ToString().Trim().Length > 0)
+                if (spinnerArznei1.SelectedItem.ToString() == geladeneArznei[0])
+                {
+                    geladeneArznei[0] = null;
+                }
+                else if (spinnerArznei1.SelectedItem.ToString().Trim().Length > 0)
                 {
                     splittenArznei(spinnerArznei1.SelectedItem.ToString(), 1);
                 }
             };
             spinnerArznei2.ItemSelected += (sender, e) =>
             {
-                if (spinnerArznei2.SelectedItem.ToString().Trim().Length > 0)
+                if (spinnerArznei2.SelectedItem.ToString() == geladeneArznei[1])
+                {
+                    geladeneArznei[1] = null;
+                }
+                else if (spinnerArznei2.SelectedItem.ToString().Trim().Length > 0)
                 {
                     splittenArznei(spinnerArznei2.SelectedItem.ToString(), 2);
                 }
             };
             spinnerArznei3.ItemSelected += (sender, e) =>
             {
-                if (spinnerArznei3.SelectedItem.ToString().Trim().Length > 0)
+                if (spinnerArznei3.SelectedItem.ToString() == geladeneArznei[2])
+                {
+                    geladeneArznei[2] = null;
+                }
+                else if (spinnerArznei3.SelectedItem.ToString().Trim().Length > 0)
                 {
                     splittenArznei(spinnerArznei3.SelectedItem.ToString(), 3);
                 }
