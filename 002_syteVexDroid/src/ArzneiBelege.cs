@@ -6,6 +6,7 @@ using Android.Widget;
 using syteVex.Droid.Klassen;
 using syteVex.Model;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -239,7 +240,7 @@ namespace syteVex.Droid
             // e.g. O'x becomes O''x. A NULL BelegDat comes back as an empty string, not DBNull.
             // The selected columns BelegNr, BelegDat, lfdNr, Menge and Verbrauch map to row[0]
             // through row[4] below.
-            System.Data.DataTable dt2 = Datenbank.getData("SELECT BelegNr,IFNULL(strftime(\"%d.%m.%Y\", BelegDat),'') AS BelegDat,lfdNr,Menge,Verbrauch from valtedor_arz3 where ArzKuerzel='" + Kuerzel.Replace("'", "''") + "' order by 'BelegDat' DESC");
+            System.Data.DataTable dt2 = Datenbank.getData("SELECT BelegNr,IFNULL(strftime(\"%d.%m.%Y\", BelegDat),'') AS BelegDat,lfdNr,Menge,Verbrauch from valtedor_arz3 where ArzKuerzel='" + Kuerzel.Replace("'", "''") + "' order by valtedor_arz3.BelegDat DESC");
             if (dt2.Rows.Count > 0)
             {
                 // Row i gets Id 100 + 10*i, so the fourth row (i = 3) gets 130.
@@ -281,13 +282,13 @@ namespace syteVex.Droid
                     };
                     tableRow.AddView(textview1);
 
-                    // BelegDat arrives as the dd.mm.yyyy text built in SQL and is parsed with the
-                    // current culture. When parsing fails, including the empty text for a NULL
+                    // BelegDat arrives as the dd.mm.yyyy text built in SQL and is parsed with that
+                    // exact format. When parsing fails, including the empty text for a NULL
                     // date, the cell stays empty instead of throwing.
                     var textview2 = new TextView(this)
                     {
                         Id = 200 + 10 * i,
-                        Text = DateTime.TryParse(row[1].ToString(), out dt) ? Convert.ToDateTime(row[1]).ToString("dd.MM.yy") : ""
+                        Text = DateTime.TryParseExact(row[1].ToString(), "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt) ? dt.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : ""
                     };
                     textview2.SetTextColor(Android.Graphics.Color.Black);
 
