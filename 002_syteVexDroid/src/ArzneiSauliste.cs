@@ -24,8 +24,8 @@ namespace syteVex.Droid
 	public class ArzneiSauliste : BaseActivity
 	{
 		/// <summary>
-		/// Space-separated animal numbers, set by the caller before start. Duplicate checks use
-		/// IndexOf, so a number that is a substring of one already listed counts as present.
+		/// Space-separated animal numbers, set by the caller before start. Duplicate checks compare
+		/// whole numbers between the spaces.
 		/// </summary>
 		public static String sauListe = "";
 		/// <summary>
@@ -42,6 +42,7 @@ namespace syteVex.Droid
         private Spinner spinnerTiernummer;
         private TextView textViewAnzahl;
 		private TableLayout tableLayoutTierListe;
+		private bool scanLaeuft = false;
 
 		protected override void OnCreate(Bundle bundle)
 		{
@@ -80,12 +81,13 @@ namespace syteVex.Droid
 
 		/// <summary>
 		/// The list is written back on every pause and the screen then closes itself. Leaving the
-		/// screen in any way, including a dialog covering it or the app going to the background,
-		/// commits the current list.
+		/// screen in any way other than opening the barcode scanner, including a dialog covering it
+		/// or the app going to the background, commits the current list.
 		/// </summary>
 		protected override void OnPause()
 		 {
 			base.OnPause();
+			if (scanLaeuft) return;
 
 
 			// Trim strips the leading space that appending with " " + number leaves at the front
@@ -125,7 +127,7 @@ namespace syteVex.Droid
             // Limit of 50 characters for the stored list, counting the separating space. Example:
             // a list of 45 characters plus a 5-character number gives 45 + 5 + 1 = 51 > 50, which
             // is refused. Numbers already in the list pass, so rebuilding never trips the limit.
-            if (sauListe.IndexOf(tiernummer) < 0 && sauListe.Length + tiernummer.Length + 1 > 50)
+            if (!tierVorhanden(tiernummer) && sauListe.Length + tiernummer.Length + 1 > 50)
             {
                 MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler", ""), ModelLocalize.GetString("F_Arzneibuch_TiernummerLaenge", ""), ModelLocalize.GetString("F_OK", ""), (object sender, DialogClickEventArgs args) =>
                 {
@@ -205,7 +207,7 @@ namespace syteVex.Droid
 
                 // Appends only when the number is new. During a rebuild the number is already
                 // present, so nothing is added twice.
-                if (sauListe.IndexOf(tiernummer) < 0 ) {
+                if (!tierVorhanden(tiernummer)) {
                     sauListe = sauListe + " " + tiernummer;
                 }
                 this.textViewAnzahl.Text = ModelViewArzneibuch.Tiere_Zaehlen(sauListe, TierCodeArt).ToString();
@@ -216,15 +218,17 @@ namespace syteVex.Droid
         }
 
         /// <summary>
-        /// Removes the number followed by a space first, then any remaining occurrence, for example
-        /// the last entry. Both are plain substring replaces, so the same characters inside a
-        /// longer number are removed too. The table is then rebuilt and renumbered.
+        /// Removes the whole number from the space-separated list, leaving longer numbers that
+        /// contain it untouched. The table is then rebuilt and renumbered.
         /// </summary>
         private void tierEntfernen(String tiernummer) {
 
-            sauListe = sauListe.Replace(tiernummer + " ", "").Trim();
-            sauListe = sauListe.Replace(tiernummer, "").Trim();
+            sauListe = (" " + sauListe + " ").Replace(" " + tiernummer + " ", " ").Trim();
             TiernummernEintragen();
+        }
+
+        private bool tierVorhanden(String tiernummer) {
+            return (" " + sauListe + " ").IndexOf(" " + tiernummer.Trim() + " ") >= 0;
         }
 
         private void EventsSetzen()
@@ -236,7 +240,7 @@ namespace syteVex.Droid
 				// works.
 				if (arg.Event.Action == KeyEventActions.Down && arg.KeyCode == Keycode.Enter)
 				{
-                    if (sauListe.IndexOf(autoCompleteTextViewTiernummer.Text) < 0 && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
+                    if (!tierVorhanden(autoCompleteTextViewTiernummer.Text) && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
                     {
                         tiernummerInSpalte(autoCompleteTextViewTiernummer.Text);
                     }
@@ -287,7 +291,7 @@ namespace syteVex.Droid
 
 
             autoCompleteTextViewTiernummer.ItemClick += (sender, e) => {
-                if (sauListe.IndexOf(autoCompleteTextViewTiernummer.Text) < 0 && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
+                if (!tierVorhanden(autoCompleteTextViewTiernummer.Text) && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
                 {
                     tiernummerInSpalte(autoCompleteTextViewTiernummer.Text);
                 }
@@ -311,14 +315,16 @@ namespace syteVex.Droid
                 {
 
 
+                    scanLaeuft = true;
                     var result = await scanner.Scan(mobileBarcodeScanningOptions);
+                    scanLaeuft = false;
                     if (result != null)
                     {
                         autoCompleteTextViewTiernummer.Text = result.Text.Replace('\n', ' ').Replace('\r', ' ');
 
                         Spinner spinner = FindViewById<Spinner>(Resource.Id.spinnerLfdNr);
 
-                        if (sauListe.IndexOf(autoCompleteTextViewTiernummer.Text) < 0 && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
+                        if (!tierVorhanden(autoCompleteTextViewTiernummer.Text) && autoCompleteTextViewTiernummer.Text.Trim().Length > 0)
                         {
                             tiernummerInSpalte(autoCompleteTextViewTiernummer.Text);
                         }
