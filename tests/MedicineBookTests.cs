@@ -53,7 +53,7 @@ namespace syteVex.Tests
             DateTime day = DateTime.Today.AddDays(-2);
             Demo("tap buttonArzneibuch", "dialog 0", "pick spinnerArzneibuchTiernummer 1", "pick spinnerArzneibuchTiernummer 2",
                 "type editTextArzneibuchAnzahlTiere 4", "tap editTextArzneibuchDatum", "date " + day.ToString("yyyy-MM-dd"),
-                "pick spinnerArzneibuchStandort 3", "type editTextArzneibuchStandort Bucht 4", "pick spinnerArzneibuchBehandlung 4",
+                "pick spinnerArzneibuchStandort 3", "type editTextArzneibuchStandort Bucht 4", "pick spinnerArzneibuchBehandlung 7", "pick spinnerArzneibuchBehandlung 4",
                 "pick spinnerArzneibuchAnwender 2", "type editTextArzneibuchBemerkung schwer");
             Assert.Equal(6, Count("spinnerArzneibuchTierArt"));
             Assert.Equal("0", Selected("spinnerArzneibuchWartezeit"));

@@ -256,6 +256,10 @@ namespace syteVex.Droid
                     // in the withdrawal spinner.
                     spinnerWartezeit.SetSelection(SpinnerData.getSelectedPosition(spinnerWartezeit, dt.Rows[0].ItemArray[0].ToString().Trim()));
                 }
+                else
+                {
+                    return;
+                }
                 string arz1, arz2, arz3;
                 arz1 = dt.Rows[0].ItemArray[1].ToString().Trim();
                 arz2 = dt.Rows[0].ItemArray[3].ToString().Trim();
@@ -347,6 +351,9 @@ namespace syteVex.Droid
                     textViewArznei3Bestand.Text = arz3 + ": " + Convert.ToString(dtarz3 - darz3);
                 else
                     textViewArznei3Bestand.Text = "";
+
+                // The slots are emptied first, so a drug of the treatment chosen before is not kept.
+                Init();
 
 
                 // A drug name is only looked up for codes longer than one character. The "code:
