@@ -16,6 +16,7 @@ using System.Linq;
 using syteVex.Model;
 using Android.Text;
 using Android.Views.InputMethods;
+using System.Globalization;
 using Settings = syteVex.Klassen.Settings;
 using SpinnerData = syteVex.Droid.Klassen.SpinnerData;
 using Tier = syteVex.Klassen.Tier;
@@ -1091,6 +1092,8 @@ namespace syteVex.Droid
         new Android.App.AlertDialog.Builder(this).SetPositiveButton(ModelLocalize.GetString("F_OK"), (object sender, DialogClickEventArgs args) =>
         {}).SetMessage(string.Format(ModelLocalize.GetString("F_Tierinfo_KeinTierGefunden"), typId, tierId)).Show();
         felderDisablen();
+        autoCompleteTextViewTierNr.DismissDropDown();
+        return;
       }
       else
       {
@@ -1166,6 +1169,9 @@ namespace syteVex.Droid
             {}).SetMessage(ModelLocalize.GetString("Filter_nicht_moeglicher_Aufruf_Ferkelfuehrend")).Show();
             felderDisablen();
             autoCompleteTextViewTierNr.RequestFocus();
+            buttonInfo.Enabled = true;
+            autoCompleteTextViewTierNr.DismissDropDown();
+            return;
           }
           else
           {
@@ -1347,7 +1353,7 @@ namespace syteVex.Droid
           }
 
           // hole Zwischenspeicher
-          belegDatum = Convert.ToDateTime(row["Para5"].ToString());
+          belegDatum = DateTime.ParseExact(row["Para5"].ToString(), "dd.MM.yyyy", CultureInfo.InvariantCulture);
           // Technician, pen, remark and comments always come from the first pending row, whichever
           // row the loop is on.
           if (tab3.Rows[0]["Para22"].ToString().Length > 0)
