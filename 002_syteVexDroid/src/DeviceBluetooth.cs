@@ -199,9 +199,9 @@ namespace syteVex.Droid
 
             btAdapter = BluetoothAdapter.DefaultAdapter;
             if (btAdapter == null) textViewError.Text = "No Bluetooth adapter found";
-            if (!btAdapter.IsEnabled) textViewError.Text = "Bluetooth is not enabled";
+            else if (!btAdapter.IsEnabled) textViewError.Text = "Bluetooth is not enabled";
 
-            btDevices = dbPigTemp.getDeviceList(btAdapter);
+            btDevices = btAdapter == null ? new List<BluetoothDevice>() : dbPigTemp.getDeviceList(btAdapter);
             if (btDevices == null) textViewError.Text = "No device found";
 
             editTextCommand = FindViewById<EditText>(Resource.Id.editTextCommand);
