@@ -18,18 +18,16 @@
 //
 // How the app takes each answer (002_syteVexDroid/src/Klassen/DatenTransfer.cs, 001_syteVex/src/Klassen/Datentransfer.cs)
 // decides what a wrong login gets:
-//   IsUserValidWithVersionCheck: a fault for an outdated version (the app reports "version outdated"), else true/false.
-//   DatabaseExists: false. The app reads the result inside its completion handler without a catch, so a fault there
-//        would end the app; false shows "no database ready".
-//   GetFileList: no files. The upload does not catch a fault here and would then go on as if it had succeeded (the farm
-//        DB is deleted); with no files it goes on to the POST, which refuses the login (403) and the app shows that.
-//   getDBMD5Checksum: "" (also when nothing is ready). Called in a completion handler without a catch; "" differs from
-//        every checksum, so the app reports a faulty download instead of ending.
+//   IsUserValidWithVersionCheck: a fault for an outdated version (the app reports "version outdated"), else true/false;
+//        false ends the download and the upload with "Benutzername oder Passwort ungültig.".
+//   DatabaseExists: false; the app then shows "no database ready".
+//   GetFileList: no files.
+//   getDBMD5Checksum: "" (also when nothing is ready); "" differs from every checksum, so the app reports a faulty download.
 //   DeleteDatabase: a fault (the app ignores it on upload and calls it on download only after a checksum match).
 //   GET FileTransfer.ashx: 404; POST: 403.
 // Faults of the operations other than IsUserValidWithVersionCheck carry their text in the form an ASMX service gives,
 // "System.Web.Services.Protocols.SoapException: <text>" and a line break: the download cuts the text shown out of
-// exactly that (between "Exception: " and the first line break) and fails otherwise. The version fault's text is the
+// exactly that (between "Exception: " and the first line break), else shows the whole text. The version fault's text is the
 // plain message, because the login check shows it as it is.
 using System.Security.Cryptography;
 using System.Text;

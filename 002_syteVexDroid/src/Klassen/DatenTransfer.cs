@@ -39,6 +39,14 @@ namespace syteVex.Droid.Klassen
                 return;
             }
 
+            if (!ok)
+            {
+                FehlerText = "Benutzername oder Passwort ungültig.";
+                FehlerFlag = true;
+                DatenTransferLaufend = false;
+                return;
+            }
+
             if (SFlag)
             {
                 //Vorgänge von letzter Datenbereitstellung
@@ -59,7 +67,9 @@ namespace syteVex.Droid.Klassen
                 catch (Exception ex)
                 {
                     FehlerFlag = true;
-                    FehlerText = ex.Message.Substring(ex.Message.IndexOf("Exception: ") + 11, ex.Message.IndexOf("\n") - (ex.Message.IndexOf("Exception: ") + 11));
+                    int fStart = ex.Message.IndexOf("Exception: ");
+                    int fEnd = fStart < 0 ? -1 : ex.Message.IndexOf("\n", fStart + 11);
+                    FehlerText = fEnd < 0 ? ex.Message : ex.Message.Substring(fStart + 11, fEnd - (fStart + 11));
                     DatenTransferLaufend = false;
 
                     return;
@@ -113,6 +123,8 @@ namespace syteVex.Droid.Klassen
                 string userName = syteVex.Interface.ServiceLocator.iDatentransfer.Encrypt(UserPassword_Auslesen("Benutzername"), CryptInternetPasswort);
                 string Passwort = syteVex.Interface.ServiceLocator.iDatentransfer.Encrypt(UserPassword_Auslesen("Passwort"), CryptInternetPasswort);
                 DRATENORWebServicedbSwin.webService DRATENORWebService = new DRATENORWebServicedbSwin.webService();
+                try
+                {
                 s_md5 = DRATENORWebService.getDBMD5Checksum(userName, Passwort);
                 s_md5_neu = syteVex.Interface.ServiceLocator.iDatentransfer.getMD5Checksum(syteVex.Klassen.Settings.pfad);
 
@@ -125,6 +137,12 @@ namespace syteVex.Droid.Klassen
                     FehlerFlag = true;
                     FehlerText = "Download fehlerhaft, bitte überprüfen Sie ihre Internetverbindung und versuchen es erneut";
                     System.IO.File.Delete(Settings.pfad);
+                }
+                }
+                catch (Exception ex)
+                {
+                    FehlerFlag = true;
+                    FehlerText = ex.Message;
                 }
             }
 
@@ -158,6 +176,14 @@ namespace syteVex.Droid.Klassen
             return;
         }
 
+        if (!ok)
+        {
+            FehlerText = "Benutzername oder Passwort ungültig.";
+            FehlerFlag = true;
+            DatenTransferLaufend = false;
+            return;
+        }
+
         if(SFlag)
         {
             try
@@ -169,7 +195,17 @@ namespace syteVex.Droid.Klassen
 
             //testen ob vorgänge von einer letzen Bereitstellung noch vorhanden sind
             string[] fileList = new string[1000];
-            fileList = DRATENORWebService.GetFileList(userName, Passwort);
+            try
+            {
+                fileList = DRATENORWebService.GetFileList(userName, Passwort);
+            }
+            catch (Exception ex)
+            {
+                FehlerText = ex.Message;
+                FehlerFlag = true;
+                DatenTransferLaufend = false;
+                return;
+            }
 
             if (fileList.Length != 0)
             {
