@@ -50,6 +50,7 @@ namespace syteVex.Droid.Klassen
             catch (Exception ex)
             {
                 System.String s = ex.Message;
+                throw;
             }
 
             return (d);
@@ -76,6 +77,7 @@ namespace syteVex.Droid.Klassen
             catch (Exception ex)
             {
                 System.String s = ex.Message;
+                throw;
             }
         }
 
@@ -116,7 +118,7 @@ namespace syteVex.Droid.Klassen
             if (Anzahl == null && Grund == null)
                 return;
 
-            if (Anzahl.Length < 1 && Grund.Length < 1)
+            if (string.IsNullOrEmpty(Anzahl) && string.IsNullOrEmpty(Grund))
                 return;
 
             long zahl;
@@ -161,10 +163,10 @@ namespace syteVex.Droid.Klassen
             if (Anzahl == null && Grund == null)
                 return true;
 
-            if (Anzahl.Length < 1 && Grund.Length < 1)
+            if (string.IsNullOrEmpty(Anzahl) && string.IsNullOrEmpty(Grund))
                 return true;
 
-            int a = Convert.ToInt32(Anzahl) * -1;
+            int a = string.IsNullOrEmpty(Anzahl) ? 0 : Convert.ToInt32(Anzahl) * -1;
 
             Grund = SqlText(Grund);
             DsaID = SqlText(DsaID);
@@ -182,10 +184,10 @@ namespace syteVex.Droid.Klassen
             if (Anzahl == null && Grund == null)
                 return;
 
-            if (Anzahl.Length < 1 && Grund.Length < 1)
+            if (string.IsNullOrEmpty(Anzahl) && string.IsNullOrEmpty(Grund))
                 return;
 
-            int a = Convert.ToInt32(Anzahl) * -1;
+            int a = string.IsNullOrEmpty(Anzahl) ? 0 : Convert.ToInt32(Anzahl) * -1;
 
             Grund = SqlText(Grund);
             DsaID = SqlText(DsaID);
