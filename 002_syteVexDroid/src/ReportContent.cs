@@ -58,7 +58,7 @@ namespace syteVex.Droid
             Task.Run(() =>
             {
                 ElementeDefinieren();
-                BeschriftungenSetzen();
+                RunOnUiThread(() => BeschriftungenSetzen());
                 EventsSetzen();
                 Init();
             })
@@ -67,6 +67,8 @@ namespace syteVex.Droid
                 // ContinueWith runs whether the task finished or faulted, so the progress overlay
                 // is dismissed in both cases.
                 AndHUD.Shared.Dismiss();
+                if (t.IsFaulted)
+                    RunOnUiThread(() => Toast.MakeText(this, t.Exception.GetBaseException().Message, ToastLength.Long).Show());
             });
 
         }
