@@ -434,11 +434,16 @@ namespace syteVex.Droid
 
                 var daten = Tier.getStammdaten(DSaId);
                 // The earlier exit date label appears only when the master data has a non-empty
-                // Wartedatum; it is cleared again only in Felder_Leeren.
+                // Wartedatum; otherwise it is cleared.
                 if(daten != null && daten.Wartedatum != null && daten.Wartedatum.Length > 0)
                 {
                     textViewWartezeit.Text = ModelLocalize.GetString("F_RFID_lbl_SauAbgang_VorgAbgangsdatum");
                     textViewWartezeitDatum.Text = daten.Wartedatum;
+                }
+                else
+                {
+                    textViewWartezeit.Text = "";
+                    textViewWartezeitDatum.Text = "";
                 }
 
                 // The keyboard is hidden only when a focused view with a window token exists,
@@ -505,9 +510,12 @@ namespace syteVex.Droid
 
                 ModelViewSauAbgang.datenSpeichern(DSaId, date, BelegungsCode, AbnehmerCode);
 
-                // The fields are cleared after saving, but DSaId and the enabled state stay, so
-                // pressing save again writes the same animal again.
+                // The fields are cleared after saving, and DSaId is reset and saving locked until
+                // another animal is selected.
                 Felder_Leeren();
+                DSaId = "";
+                sTierNr = "";
+                buttonSave.Enabled = false;
                 MessageBox.showSave(this);
             }
         }
