@@ -319,10 +319,6 @@ namespace syteVex.Droid
             tierId = Tier.getTierId(tierId);
             sTierNr = tierId;
             Title = sTitel + " SauNr " + sTierNr;
-
-            // DSaId is the key used by both the lookup of queued rows and datenSpeichern; it must
-            // be set before any save can target the right animal.
-            DSaId = Tier.getDsaId(tierId, typId);
             
             autoCompleteTextViewTierNr.Text = tierId;
 
@@ -330,6 +326,10 @@ namespace syteVex.Droid
 
             if (tier != null)
             {
+                // DSaId is the key used by both the lookup of queued rows and datenSpeichern; it must
+                // be set before any save can target the right animal.
+                DSaId = Tier.getDsaId(tierId, typId);
+
                 textBoxTiernr.Text = tier.Sau;
                 textBoxEurex.Text = tier.Eurex.ToString();
                 textBoxPrt.Text = tier.PRT_W.ToString();
@@ -427,10 +427,13 @@ namespace syteVex.Droid
         /// </summary>
         private void datenSpeichern()
         {
+            if (DSaId.Length == 0)
+                return;
+
             //Alte Zuordnungen löschen
             Datenbank.setData("DELETE from valtedor_vorgaenge where Para1='Sau' AND Para15='' AND Para14='' AND Para4='" + DSaId.Replace("'", "''") + "'");
-            // DSaId comes from the last setTierData call; if no animal was loaded it is still
-            // empty and the WHERE matches only rows with an empty DSaId. Quotes are doubled so a
+            // DSaId comes from the last setTierData call; saving is skipped while no animal is
+            // loaded. Quotes are doubled so a
             // transponder code containing an apostrophe cannot break the statement.
             Datenbank.setData("UPDATE valtedor_SkSauen SET Trp='" + editTextTransponder.Text.Replace("'", "''") + "' WHERE DSaId='" + DSaId.Replace("'", "''") + "'");
 
@@ -441,9 +444,10 @@ namespace syteVex.Droid
                 //TierId
                     "'" + DSaId.Replace("'", "''") + "'," +
                     "'','','" + editTextTransponder.Text.Replace("'", "''") + "','','','','','','','','','','','','')");
-            // Fields are cleared after saving, but DSaId and sTierNr keep the last animal until
-            // another one is loaded.
+            // Fields, DSaId and sTierNr are cleared after saving until another animal is loaded.
             felderLeeren();
+            DSaId = "";
+            sTierNr = "";
             MessageBox.showSave(this);
         }
 
