@@ -439,6 +439,7 @@ namespace syteVex.Droid
                         MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler"), ModelLocalize.GetString("Filter_nicht_moeglicher_Aufruf_Zuchtlaufer"), ModelLocalize.GetString("F_OK"), (sender, args) =>
                         {
                         });
+                        felderDisablen();
                         felderLeeren();
                         autoCompleteTextViewTierNr.RequestFocus();
                     }
