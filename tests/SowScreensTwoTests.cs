@@ -103,6 +103,8 @@ namespace syteVex.Tests
             Assert.Equal(Stored, Message);
             Assert.Equal(new[] { De(Yesterday), "3" }, Saved("TK_Kontrolle", "150").Single()[4..6]);
             Assert.Equal(new[] { De(Yesterday), "2" }, Saved("TK_Kontrolle", "141").Single()[4..6]);
+            Do("dialog OK", "tap #2" + Dsa("141"), "tap buttonOK");   // unticking the stored answer deletes it
+            Assert.Empty(App.Rows(App.FarmDb, "select * from valtedor_vorgaenge where Para1 = 'TK_Kontrolle' and Para4 = '" + Dsa("141") + "'"));
         }
 
         [Fact]

@@ -272,10 +272,10 @@ namespace syteVex.Droid
 						break;
 				}
 			}
-			// Code 3 drops the sow, so saving leaves its stored records for that day untouched.
+			// Code 3 keeps the sow marked, so saving deletes its stored records for that day.
 			if (antwortAuswahl == 3)
 			{
-				sauListe.Remove(sauID);
+				sauListe[sauID] = 3;
 			}
 			else
 			{
@@ -368,6 +368,7 @@ namespace syteVex.Droid
 			// calls receive as the date.
 			editTextDatum.Text = date.ToString("d");
 			// A new date reloads the table so the toggles show the records of that day.
+			felderLeeren();
 			tabelleFuellen();
 		}
 
