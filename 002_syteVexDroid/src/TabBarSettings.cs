@@ -24,10 +24,10 @@ namespace syteVex.Droid
 
 			#region LocalActivityManager
 
-			LocalActivityManager localActivityManager = new LocalActivityManager(this, false);
+			localActivityManager = new LocalActivityManager(this, false);
 			// DispatchCreate hands the saved state to the manager before the tab host is set up
 			// with it.
-			localActivityManager.DispatchCreate(savedInstanceState);
+			localActivityManager.DispatchCreate(savedInstanceState?.GetBundle(LocalActivityStatesKey));
 
 			#endregion
 

@@ -58,7 +58,38 @@ namespace syteVex.Droid.Klassen
         public const int toolbarZucht = 10;
         public const int toolbarEinstellung = 11;
         public const int toolbarExit = 12;
+        /// <summary>
+        /// A screen that shows activities in tabs keeps their manager here; the lifecycle below is
+        /// handed on to it, and its tabs' saved state is kept under this key.
+        /// </summary>
+        protected const string LocalActivityStatesKey = "android:states";
+        protected LocalActivityManager localActivityManager;
 
+        protected override void OnResume()
+        {
+            base.OnResume();
+            localActivityManager?.DispatchResume();
+        }
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+            localActivityManager?.DispatchPause(IsFinishing);
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            Bundle states = localActivityManager?.SaveInstanceState();
+            if (states != null)
+                outState.PutBundle(LocalActivityStatesKey, states);
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            localActivityManager?.DispatchDestroy(IsFinishing);
+        }
 
         protected override void OnCreate(Bundle bundle)
         {

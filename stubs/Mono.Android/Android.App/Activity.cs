@@ -94,7 +94,7 @@ namespace Android.App
         /// <summary>The activity whose tab shows this one (LocalActivityManager), or null.</summary>
         internal Activity Parent { get; set; }
 
-        internal bool IsFinishing { get; set; }
+        public bool IsFinishing { get; internal set; }
 
         public LayoutInflater LayoutInflater => LayoutInflater.FromContext(this);
 
@@ -187,6 +187,7 @@ namespace Android.App
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         protected virtual Dialog OnCreateDialog(int id) => null;
 
@@ -209,34 +210,29 @@ namespace Android.App
             if (State == LifeState.Stopped) OnRestart();
             State = LifeState.Started;
             OnStart();
-            foreach (LocalActivityManager m in Managers.ToArray()) m.DispatchStart();
         }
 
         internal void PerformResume()
         {
             State = LifeState.Resumed;
             OnResume();
-            foreach (LocalActivityManager m in Managers.ToArray()) m.DispatchResume();
             OnPostResume();
         }
 
         internal void PerformPause()
         {
-            foreach (LocalActivityManager m in Managers.ToArray()) m.DispatchPause();
             State = LifeState.Paused;
             OnPause();
         }
 
         internal void PerformStop()
         {
-            foreach (LocalActivityManager m in Managers.ToArray()) m.DispatchStop();
             State = LifeState.Stopped;
             OnStop();
         }
 
         internal void PerformDestroy()
         {
-            foreach (LocalActivityManager m in Managers.ToArray()) m.DispatchDestroy();
             State = LifeState.Destroyed;
             Host.DismissDialogsOf(this);
             OnDestroy();
@@ -313,32 +309,20 @@ namespace Android.App
             if (parent.State == Activity.LifeState.Resumed && a.State != Activity.LifeState.Resumed) a.PerformResume();
         }
 
-        internal void DispatchStart()
+        public void DispatchResume()
         {
             if (CurrentActivity != null) MoveToParentState(CurrentActivity);
         }
 
-        internal void DispatchResume()
-        {
-            if (CurrentActivity != null) MoveToParentState(CurrentActivity);
-        }
-
-        internal void DispatchPause()
+        public void DispatchPause(bool finishing)
         {
             if (CurrentActivity != null && CurrentActivity.State == Activity.LifeState.Resumed) CurrentActivity.PerformPause();
         }
 
-        internal void DispatchStop()
-        {
-            foreach (Activity a in order.ToArray())
-                if (a.State == Activity.LifeState.Started || a.State == Activity.LifeState.Paused || a.State == Activity.LifeState.Resumed)
-                {
-                    if (a.State == Activity.LifeState.Resumed) a.PerformPause();
-                    a.PerformStop();
-                }
-        }
+        /// <summary>The stand-in keeps no instance state of its own, so there is none to hand back.</summary>
+        public Bundle SaveInstanceState() => null;
 
-        internal void DispatchDestroy()
+        public void DispatchDestroy(bool finishing)
         {
             foreach (Activity a in order.ToArray())
             {

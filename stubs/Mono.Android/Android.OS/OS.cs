@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Android's Mono.Android: Android.OS (Bundle, Environment, Handler/Message on the launcher's
 // UI thread, Process, IBinder).
 using System;
+using System.Collections.Generic;
 using AndroidStandIn;
 
 namespace Android.OS
@@ -8,6 +9,10 @@ namespace Android.OS
     /// <summary>Saved instance state. The host never saves state, so activities always get null.</summary>
     public sealed class Bundle : Java.Lang.Object
     {
+        private readonly Dictionary<string, Bundle> bundles = new Dictionary<string, Bundle>();
+
+        public Bundle GetBundle(string key) => bundles.TryGetValue(key, out Bundle b) ? b : null;
+        public void PutBundle(string key, Bundle value) => bundles[key] = value;
     }
 
     public interface IBinder
