@@ -480,11 +480,11 @@ namespace syteVex.Droid
                 progress_dialog.Dismiss();
             }).ContinueWith((t) =>
             {
-                if (Datentransfer.FehlerFlag)
+                if (t.IsFaulted || Datentransfer.FehlerFlag)
                 {
                     progress_dialog.Dismiss();
                     this.RunOnUiThread(() => {
-                        MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler"), Datentransfer.FehlerText, ModelLocalize.GetString("F_OK"),
+                        MessageBox.showMessage(this, ModelLocalize.GetString("F_Fehler"), t.IsFaulted ? t.Exception.GetBaseException().Message : Datentransfer.FehlerText, ModelLocalize.GetString("F_OK"),
                             new EventHandler<DialogClickEventArgs>(delegate (object sender, DialogClickEventArgs args)
                             { }));
                     });
