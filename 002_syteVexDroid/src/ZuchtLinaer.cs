@@ -100,11 +100,15 @@ namespace syteVex.Droid
             editTextSP1.AfterTextChanged += (e, f) =>
             {
                 // The SP fields are not checked against any table. Any single character, for
-                // example "x", is stored.
+                // example "x", is stored; anything else clears the value.
                 if (editTextSP1.Text.Trim().Length == 1)
                 {
                     _Linear["SP1"] = editTextSP1.Text;
                     editTextSP2.RequestFocus();
+                }
+                else
+                {
+                    _Linear["SP1"] = "";
                 }
             };
             editTextSP2.AfterTextChanged += (e, f) =>
@@ -114,6 +118,10 @@ namespace syteVex.Droid
                     _Linear["SP2"] = editTextSP2.Text;
                     editTextSP3.RequestFocus();
                 }
+                else
+                {
+                    _Linear["SP2"] = "";
+                }
             };
             editTextSP3.AfterTextChanged += (e, f) =>
             {
@@ -122,15 +130,24 @@ namespace syteVex.Droid
                     _Linear["SP3"] = editTextSP3.Text;
                     editTextVHS.RequestFocus();
                 }
+                else
+                {
+                    _Linear["SP3"] = "";
+                }
             };
             editTextVHS.AfterTextChanged += (e, f) =>
             {
                 // A score is stored only when it is a known code in its table (T_SV here). A wrong
-                // entry leaves the old dictionary value as it was.
+                // or empty entry clears the dictionary value and the label.
                 if (checkEingabe(editTextVHS, textViewVHS, "T_SV"))
                 {
                     _Linear["VHS"] = editTextVHS.Text;
                     editTextLBV.RequestFocus();
+                }
+                else
+                {
+                    _Linear["VHS"] = "";
+                    textViewVHS.Text = "";
                 }
             };
             editTextLBV.AfterTextChanged += (e, f) =>
@@ -140,6 +157,11 @@ namespace syteVex.Droid
                     _Linear["LBV"] = editTextLBV.Text;
                     editTextHHS.RequestFocus();
                 }
+                else
+                {
+                    _Linear["LBV"] = "";
+                    textViewLBV.Text = "";
+                }
             };
             editTextHHS.AfterTextChanged += (e, f) =>
             {
@@ -147,6 +169,11 @@ namespace syteVex.Droid
                 {
                     _Linear["HHS"] = editTextHHS.Text;
                     editTextLBH.RequestFocus();
+                }
+                else
+                {
+                    _Linear["HHS"] = "";
+                    textViewHHS.Text = "";
                 }
             };
             editTextLBH.AfterTextChanged += (e, f) =>
@@ -156,6 +183,11 @@ namespace syteVex.Droid
                     _Linear["LBH"] = editTextLBH.Text;
                     editTextBem.RequestFocus();
                 }
+                else
+                {
+                    _Linear["LBH"] = "";
+                    textViewLBH.Text = "";
+                }
             };
             editTextBem.AfterTextChanged += (e, f) =>
             {
@@ -164,6 +196,11 @@ namespace syteVex.Droid
                     _Linear["Bem"] = editTextBem.Text;
                     editTextRah.RequestFocus();
                 }
+                else
+                {
+                    _Linear["Bem"] = "";
+                    textViewBem.Text = "";
+                }
             };
             editTextRah.AfterTextChanged += (e, f) =>
             {
@@ -171,6 +208,11 @@ namespace syteVex.Droid
                 {
                     _Linear["Rah"] = editTextRah.Text;
                     buttonSave.RequestFocus();
+                }
+                else
+                {
+                    _Linear["Rah"] = "";
+                    textViewRah.Text = "";
                 }
             };
         }
