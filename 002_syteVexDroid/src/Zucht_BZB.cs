@@ -118,7 +118,10 @@ namespace syteVex.Droid
             testDT = e.Date;
             editTextTestDT.Text = testDT.ToString("d");
 
-            editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            if (editTextWurf.Text.Trim().Length > 0)
+            {
+                editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            }
         }
 
         /// <summary>
@@ -957,9 +960,11 @@ namespace syteVex.Droid
             // Entering a valid anomaly code on Enter also sets failure reason 1 to "Anomalie" and
             // jumps straight to Save.
             autoCompleteTextViewAnomalie.KeyPress += (s, arg) => {
+                arg.Handled = false;
                 if (arg.Event.Action == KeyEventActions.Down
                         && arg.KeyCode == Keycode.Enter)
                 {
+                    arg.Handled = true;
                     int _id = 0;
                     if (int.TryParse(autoCompleteTextViewAnomalie.Text, out _id))
                     {
