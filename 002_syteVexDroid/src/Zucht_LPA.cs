@@ -1056,6 +1056,7 @@ namespace syteVex.Droid
             // unknown code leaves an empty text and focus stays.
             autoCompleteTextViewAnomalie.KeyPress += (s, arg) =>
             {
+                arg.Handled = false;
                 if (arg.Event.Action == Android.Views.KeyEventActions.Down && arg.KeyCode == Android.Views.Keycode.Enter)
                 {
                     int num = 0;
@@ -1076,6 +1077,7 @@ namespace syteVex.Droid
                     }
 
                     autoCompleteTextViewAusfall1.DismissDropDown();
+                    arg.Handled = true;
                 }
             };
 
