@@ -150,15 +150,19 @@ namespace syteVex.Droid
                 if (spinner.HasFocus || 1 == 1)
                 {
                     AndHUD.Shared.Show(this, ModelLocalize.GetString("F_Sau_Report_Bittewarten", ""));
+                    string codeArt = spinner.GetItemAtPosition(e.Position).ToString();
                     Task.Run(() =>
                     {
                         List<string> testDTList;
                         // The animal list depends on the test type and on the selected code type.
-                        testDTList = ModelViewZucht.getTierItem(testArt, spinner.GetItemAtPosition(e.Position).ToString());
+                        testDTList = ModelViewZucht.getTierItem(testArt, codeArt);
 
-                        ArrayAdapter<string> adapterrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
-                        // The adapter is set inside Task.Run, not on the UI thread.
-                        autoCompleteTextViewTierNr.Adapter = adapterrr;
+                        // The adapter is set on the UI thread.
+                        RunOnUiThread(() =>
+                        {
+                            ArrayAdapter<string> adapterrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
+                            autoCompleteTextViewTierNr.Adapter = adapterrr;
+                        });
                     }).ContinueWith((t) => { AndHUD.Shared.Dismiss(); });
                 }
             };
@@ -387,23 +391,27 @@ namespace syteVex.Droid
             spinnerTierCodeArt.Adapter = adapter;
 
             AndHUD.Shared.Show(this, ModelLocalize.GetString("F_Sau_Report_Bittewarten", ""));
+            string startCodeArt = spinnerTierCodeArt.SelectedItem.ToString();
             Task.Run(() =>
             {
                 List<string> testDTList;
-                testDTList = ModelViewZucht.getTierItem(testArt, spinnerTierCodeArt.SelectedItem.ToString());
+                testDTList = ModelViewZucht.getTierItem(testArt, startCodeArt);
+                RunOnUiThread(() =>
+                {
                 ArrayAdapter<string> adapterrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
                 autoCompleteTextViewTierNr.Adapter = adapterrr;
-                // This handler is added a second time, so Enter in the animal field can call
-                // setTierData twice.
+                // This handler is added a second time; it skips keys the first handler has
+                // already handled.
                 autoCompleteTextViewTierNr.KeyPress += (s, arg) =>
                 {
-                    arg.Handled = false;
+                    if (arg.Handled) return;
                     if (arg.Event.Action == KeyEventActions.Down && arg.KeyCode == Keycode.Enter)
                     {
                         setTierData(autoCompleteTextViewTierNr.Text, spinnerTierCodeArt.SelectedItem.ToString());
                         arg.Handled = true;
                     }
                 };
+                });
             }).ContinueWith((t) => { AndHUD.Shared.Dismiss(); });
 
             //ZuchtTech
