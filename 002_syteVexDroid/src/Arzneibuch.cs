@@ -28,11 +28,11 @@ namespace syteVex.Droid
 
             // The LocalActivityManager is needed by TabHost.Setup to run activities as tab
             // content. DispatchCreate passes the saved state through to those embedded activities.
-            LocalActivityManager manager = new LocalActivityManager(this, false);
-            manager.DispatchCreate(bundle);
+            localActivityManager = new LocalActivityManager(this, false);
+            localActivityManager.DispatchCreate(bundle?.GetBundle(LocalActivityStatesKey));
 
             TabHost tabHost = FindViewById<TabHost>(Resource.Id.tabHost1);
-            tabHost.Setup(manager);
+            tabHost.Setup(localActivityManager);
 
             TabHost.TabSpec tabSpec = null;
             var intent = new Android.Content.Intent();

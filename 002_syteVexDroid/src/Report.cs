@@ -26,11 +26,11 @@ namespace syteVex.Droid
 
             // Tabs built from intents host their own activities, so a local activity manager must
             // exist and receive the saved state before the tab host is set up with it.
-            LocalActivityManager manager = new LocalActivityManager(this, false);
-            manager.DispatchCreate(bundle);
+            localActivityManager = new LocalActivityManager(this, false);
+            localActivityManager.DispatchCreate(bundle?.GetBundle(LocalActivityStatesKey));
 
             TabHost host = FindViewById<TabHost>(Resource.Id.tabHost);
-            host.Setup(manager);
+            host.Setup(localActivityManager);
 
             TabHost.TabSpec spec = null;
             Intent intent = new Intent();

@@ -30,10 +30,10 @@ namespace syteVex.Droid
 
 			#region LocalActivityManager
 
-			LocalActivityManager localActivityManager = new LocalActivityManager(this, false);
+			localActivityManager = new LocalActivityManager(this, false);
 			// The tab host needs a LocalActivityManager that has already been dispatched its
 			// create state, otherwise it cannot host the tab activities.
-			localActivityManager.DispatchCreate(bundle);
+			localActivityManager.DispatchCreate(bundle?.GetBundle(LocalActivityStatesKey));
 
 			#endregion
 

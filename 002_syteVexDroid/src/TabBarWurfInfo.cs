@@ -22,8 +22,8 @@ namespace syteVex.Droid
 			// ends with an empty sow number.
 			Title = sTitel + " SauNr " + sTierNr;
 
-			LocalActivityManager localActivityManager = new LocalActivityManager(this, false);
-			localActivityManager.DispatchCreate (bundle);
+			localActivityManager = new LocalActivityManager(this, false);
+			localActivityManager.DispatchCreate(bundle?.GetBundle(LocalActivityStatesKey));
 
 			var tabHost = FindViewById<TabHost> (Resource.Id.tabHost);
 			tabHost.Setup (localActivityManager);
