@@ -1115,19 +1115,19 @@ namespace syteVex.Droid
 
             for (int i = 0; i < aAbgang.Count; i++)
             {
-                if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste").Trim())
+                if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste").Trim() && iVerluste < 9)
                 {
                     sVerluste[iVerluste, 0] = aAbgang[i][1].ToString().Trim();
                     sVerluste[iVerluste, 1] = aAbgang[i][3].ToString().Trim();
                     iVerluste += 1;
                 }
-                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen").Trim())
+                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen").Trim() && iVersetzen < 9)
                 {
                     sVersetzen[iVersetzen, 0] = aAbgang[i][1].ToString().Trim();
                     sVersetzen[iVersetzen, 1] = aAbgang[i][3].ToString().Trim();
                     iVersetzen += 1;
                 }
-                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Anomalien").Trim())
+                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Anomalien").Trim() && iAnomalien < 9)
                 {
                     sAnomalien[iAnomalien, 0] = aAbgang[i][1].ToString().Trim();
                     sAnomalien[iAnomalien, 1] = aAbgang[i][3].ToString().Trim();
@@ -1138,9 +1138,9 @@ namespace syteVex.Droid
             #endregion
 
             #region Wenn Versetzen vorhanden -> Versetzen schreiben
+            Datenbank.setData("DELETE from valtedor_vers where DSaID=" + DsaId);
             if (iVersetzen > 0)
             {
-                Datenbank.setData("DELETE from valtedor_vers where DSaID=" + DsaId);
                 Datenbank.setData("DELETE from valtedor_vorgaenge where Para1='Versetzen' AND Para4=" + DsaId);
                 Datenbank.setData(
                         Datenbank.Versetzen_SQL_Generieren(
@@ -1169,9 +1169,9 @@ namespace syteVex.Droid
             #endregion
 
             #region Wenn Verluste vorhanden -> Verluste schreiben
+            Datenbank.setData("DELETE from valtedor_verl where DSaID=" + DsaId);
             if (iVerluste > 0)
             {
-                Datenbank.setData("DELETE from valtedor_verl where DSaID=" + DsaId);
                 Datenbank.setData("DELETE from valtedor_vorgaenge where Para1='Verluste' AND Para4=" + DsaId);
                 Datenbank.setData(
                         Datenbank.Verluste_SQL_Generieren(
@@ -1200,9 +1200,9 @@ namespace syteVex.Droid
             #endregion
 
             #region Wenn Anomalien vorhanden -> Anomalien schreiben
+            Datenbank.setData("DELETE from valtedor_anom where DSaID=" + DsaId);
             if (iAnomalien > 0)
             {
-                Datenbank.setData("DELETE from valtedor_anom where DSaID=" + DsaId);
                 Datenbank.setData("DELETE from valtedor_vorgaenge where Para1='Anomalien' AND Para4=" + DsaId);
                 Datenbank.setData(
                         Datenbank.Anomalien_SQL_Generieren(
@@ -1338,13 +1338,13 @@ namespace syteVex.Droid
 
             for (int i = 0; i < aAbgang.Count; i++)
             {
-                if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste").Trim())
+                if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Verluste").Trim() && iVerluste < 9)
                 {
                     sVerluste[iVerluste, 0] = aAbgang[i][1].ToString().Trim();
                     sVerluste[iVerluste, 1] = aAbgang[i][3].ToString().Trim();
                     iVerluste += 1;
                 }
-                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen").Trim())
+                else if (aAbgang[i][0].ToString().Trim() == ModelLocalize.GetString("F_Abferkeln_Label_Versetzen").Trim() && iZusaetzerNeg < 9)
                 {
                     sVersetzen[iZusaetzerNeg, 0] = aAbgang[i][1].ToString().Trim();
                     sVersetzen[iZusaetzerNeg, 1] = aAbgang[i][3].ToString().Trim();
