@@ -144,7 +144,10 @@ namespace syteVex.Droid
         {
             testDT = e.Date;
             editTextTestDT.Text = testDT.ToString("d");
-            editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            if (editTextWurf.Text.Trim().Length > 0)
+            {
+                editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            }
         }
 
         /// <summary>

@@ -148,7 +148,10 @@ namespace syteVex.Droid
             testDT = e.Date;
             // The age is worked out again from the new test date and the litter date.
             editTextTestDT.Text = testDT.ToString("d");
-            editTextAlter.Text = Convert.ToString(ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)));
+            if (editTextWurf.Text.Trim().Length > 0)
+            {
+                editTextAlter.Text = Convert.ToString(ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)));
+            }
         }
         //------------------------------------------------------------------
         // zurück button nachfragen

@@ -140,9 +140,12 @@ namespace syteVex.Droid
             testDT = e.Date;
             editTextTestDT.Text = testDT.ToString("d");
 
-            // Age is recalculated from the new test date and the litter date. Convert.ToDateTime
-            // throws if no animal is loaded and the litter field is still empty.
-            editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            // Age is recalculated from the new test date and the litter date, once an animal has
+            // filled the litter field.
+            if (editTextWurf.Text.Trim().Length > 0)
+            {
+                editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
+            }
         }
 
         public override bool OnPrepareOptionsMenu(IMenu menu)
