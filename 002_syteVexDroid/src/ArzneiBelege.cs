@@ -356,12 +356,12 @@ namespace syteVex.Droid
                     tableRow.Click += (sender, e) =>
                     {
 
-                        TableRow agrartechnik = (TableRow)sender;
-                        var agrarztechnimumber = (TextView)agrartechnik.GetChildAt(0);
+                        TableRow zeile = (TableRow)sender;
+                        var belegNr = (TextView)zeile.GetChildAt(0);
 
                         // The result is handed back through a static field rather than an Intent
                         // result. The caller has to read it after this activity finishes.
-                        syteVex.Droid.Arznei.ArzneiBeleg = agrarztechnimumber.Text;
+                        syteVex.Droid.Arznei.ArzneiBeleg = belegNr.Text;
                         this.Finish();
 
                     };

@@ -196,7 +196,7 @@ namespace syteVex.Droid
                     TableRow row = (TableRow)sender;
 
                     TextView textViewSafeCode1 = (TextView)row.GetChildAt(1);
-                    TextView textViewLfdNar = (TextView)row.GetChildAt(0);
+                    TextView textViewLfdNr = (TextView)row.GetChildAt(0);
                     tierEntfernen(textViewSafeCode1.Text);
                 };
 
@@ -343,9 +343,9 @@ namespace syteVex.Droid
 
         private void ComboboxenFuellen()
         {
-            ArrayAdapter<string> TiernummernAdaperter = new ArrayAdapter<string>(this, Resource.Layout.MyDropDownItem, ModelViewArzneibuch.getItemsTierNr(TierCodeArt));
-            TiernummernAdaperter.SetDropDownViewResource(Resource.Layout.MyDropDownItem);
-            autoCompleteTextViewTiernummer.Adapter = TiernummernAdaperter;
+            ArrayAdapter<string> TiernummernAdapter = new ArrayAdapter<string>(this, Resource.Layout.MyDropDownItem, ModelViewArzneibuch.getItemsTierNr(TierCodeArt));
+            TiernummernAdapter.SetDropDownViewResource(Resource.Layout.MyDropDownItem);
+            autoCompleteTextViewTiernummer.Adapter = TiernummernAdapter;
         }
 
         private void BeschriftungenSetzen()

@@ -431,12 +431,12 @@ namespace syteVex.Droid
             // The empty entry of the number list is ignored.
             if (Tiernummer.Length < 1)
                 return;
-            string[] wwArray = editTextTiernummer.Text.Split(' ');
+            string[] tiernummern = editTextTiernummer.Text.Split(' ');
 
             // This is an exact token match after trimming, so "12" does not block "123".
-            foreach (string wortstele in wwArray)
+            foreach (string nummer in tiernummern)
             {
-                if (wortstele.Trim() == Tiernummer.Trim())
+                if (nummer.Trim() == Tiernummer.Trim())
                 {
                     MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Doppelter_Eintrag_1", "") + Tiernummer + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Doppelter_Eintrag_2", ""), Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
                     {
@@ -488,11 +488,11 @@ namespace syteVex.Droid
                 });
                 return;
             }
-            string[] wwArray = editTextTiernummer.Text.Split(' ');
+            string[] tiernummern = editTextTiernummer.Text.Split(' ');
             // This re-checks for duplicates at save time because the list can also come back
             // edited from the animal picker, where the per-pick check in Tiernummer_Ausgewält does
             // not run.
-            if (wwArray.Distinct().Count() < wwArray.Count())
+            if (tiernummern.Distinct().Count() < tiernummern.Count())
             {
                 MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Doppelter_Eintrag_1", "")+" "+ Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Doppelter_Eintrag_2", ""), Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
                 {
@@ -816,16 +816,16 @@ namespace syteVex.Droid
             // stopping at the first, so the user sees every missing animal at once. It returns
             // false if any number is missing.
             bool RC = true;
-            string[] wwArray = KontrollString.Split(' ');
+            string[] tiernummern = KontrollString.Split(' ');
             if (TierArtCode == "1")
             {
-                for (int i = 0; i < wwArray.Length; i++)
+                for (int i = 0; i < tiernummern.Length; i++)
                 {
-                    using (DataTable dt = Datenbank.getData("SELECT Eber from valtedor_StammEber where Eber='" + SqlText(wwArray[i]) + "'"))
+                    using (DataTable dt = Datenbank.getData("SELECT Eber from valtedor_StammEber where Eber='" + SqlText(tiernummern[i]) + "'"))
                     {
                         if (dt.Rows.Count < 1)
                         {
-                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + wwArray[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
+                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + tiernummern[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
                             {
                             });
                             RC = false;
@@ -835,13 +835,13 @@ namespace syteVex.Droid
             }
             else if (TierArtCode == "2")
             {
-                for (int i = 0; i < wwArray.Length; i++)
+                for (int i = 0; i < tiernummern.Length; i++)
                 {
-                    using (DataTable dt = Datenbank.getData("SELECT Sau from valtedor_skSauen where Sau='" + SqlText(wwArray[i]) + "'"))
+                    using (DataTable dt = Datenbank.getData("SELECT Sau from valtedor_skSauen where Sau='" + SqlText(tiernummern[i]) + "'"))
                     {
                         if (dt.Rows.Count < 1)
                         {
-                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + wwArray[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
+                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + tiernummern[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
                             {
                             });
                             RC = false;
@@ -851,13 +851,13 @@ namespace syteVex.Droid
             }
             else if (TierArtCode == "3")
             {
-                for (int i = 0; i < wwArray.Length; i++)
+                for (int i = 0; i < tiernummern.Length; i++)
                 {
-                    using (DataTable dt = Datenbank.getData("SELECT Sau from valtedor_skSauen where Sau='" + SqlText(wwArray[i]) + "'"))
+                    using (DataTable dt = Datenbank.getData("SELECT Sau from valtedor_skSauen where Sau='" + SqlText(tiernummern[i]) + "'"))
                     {
                         if (dt.Rows.Count < 1)
                         {
-                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + wwArray[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
+                            MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_1", "") + tiernummern[i] + Model.ModelLocalize.GetString("F_Arzneibuch_Ident_Nicht_Im_Datenbestand_2", "") , Model.ModelLocalize.GetString("F_OK", ""), (sender, args) =>
                             {
                             });
                             RC = false;

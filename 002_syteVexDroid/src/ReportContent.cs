@@ -195,7 +195,7 @@ namespace syteVex.Droid
 
             bButtonSauNrAbgang.Text = Model.ModelLocalize.GetString("F_Sau_Report_Button_Abgang", "");
 
-            bButtonSauNrAbgang.Click += (SenderfObject, f) =>
+            bButtonSauNrAbgang.Click += (sender, f) =>
             {
                 // The removal form also gets the sow number through a static field, which must be
                 // set before it is started.

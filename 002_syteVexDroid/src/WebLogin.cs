@@ -170,7 +170,7 @@ namespace syteVex.Droid
 			this.buttonLoeschen.Click += (e,f)=>
 			{
 				MessageBox.showMessage(this, "", ModelLocalize.GetString("F_Web_Bestand_loeschen"), ModelLocalize.GetString("F_OK"),
-					new EventHandler<DialogClickEventArgs>(delegate (object sender, DialogClickEventArgs agrs)
+					new EventHandler<DialogClickEventArgs>(delegate (object sender, DialogClickEventArgs args)
 					{
 						File.Delete(Settings.pfad);
                         File.Delete(Settings.pfadVorgaengeCSV);

@@ -58,7 +58,7 @@ namespace syteVex.Droid
             // has to run last, so the adapters exist when the stored codes are turned back into
             // text.
             elementeDefinieren();
-            BeschriftungSetzem();
+            BeschriftungSetzen();
             ComboBoxen_fuellen();
             EventsSetzen();
             Init();
@@ -70,7 +70,7 @@ namespace syteVex.Droid
             menu.GetItem((int)mnuWerte.SAVE).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
-        private void BeschriftungSetzem()
+        private void BeschriftungSetzen()
         {
             textViewAusfall1.Text = Model.ModelLocalize.GetString("F_Zucht_Ausfall_1", "");
             textViewAusfall2.Text = Model.ModelLocalize.GetString("F_Zucht_Ausfall_2", "");

@@ -1229,12 +1229,12 @@ namespace syteVex.Droid
                     // Age is derived from the test date and the litter date just filled in. Both
                     // must parse as dates.
                     editTextAlter.Text = ModelViewZucht.getTestAlter(Convert.ToDateTime(editTextTestDT.Text), Convert.ToDateTime(editTextWurf.Text)).ToString();
-                    double bem1, gew2;
+                    double gewicht, alter;
                     // Daily gain is set only when weight and age both parse. Otherwise the field
                     // keeps its previous value.
-                    if (double.TryParse(editTextGewicht.Text, out bem1) && double.TryParse(editTextAlter.Text, out gew2))
+                    if (double.TryParse(editTextGewicht.Text, out gewicht) && double.TryParse(editTextAlter.Text, out alter))
                     {
-                        editTextLTZ.Text = ModelViewZucht.getLTZ(bem1, gew2).ToString();
+                        editTextLTZ.Text = ModelViewZucht.getLTZ(gewicht, alter).ToString();
                     }
 
                     editTextSP1.Text = Linear["SP1"];

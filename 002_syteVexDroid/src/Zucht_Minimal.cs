@@ -160,8 +160,8 @@ namespace syteVex.Droid
                         // The adapter is set on the UI thread.
                         RunOnUiThread(() =>
                         {
-                            ArrayAdapter<string> adapterrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
-                            autoCompleteTextViewTierNr.Adapter = adapterrr;
+                            ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
+                            autoCompleteTextViewTierNr.Adapter = adapterTierNr;
                         });
                     }).ContinueWith((t) => { AndHUD.Shared.Dismiss(); });
                 }
@@ -398,8 +398,8 @@ namespace syteVex.Droid
                 testDTList = ModelViewZucht.getTierItem(testArt, startCodeArt);
                 RunOnUiThread(() =>
                 {
-                ArrayAdapter<string> adapterrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
-                autoCompleteTextViewTierNr.Adapter = adapterrr;
+                ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
+                autoCompleteTextViewTierNr.Adapter = adapterTierNr;
                 // This handler is added a second time; it skips keys the first handler has
                 // already handled.
                 autoCompleteTextViewTierNr.KeyPress += (s, arg) =>
@@ -428,8 +428,8 @@ namespace syteVex.Droid
             }
 
             List<string> testDTList1 = ModelViewZucht.getText("A_01", false);
-            ArrayAdapter<string> adapterrrr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList1);
-            autoCompleteTextViewAnomalie.Adapter = adapterrrr;
+            ArrayAdapter<string> adapterAnomalie = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList1);
+            autoCompleteTextViewAnomalie.Adapter = adapterAnomalie;
             autoCompleteTextViewAnomalie.KeyPress += (s, arg) =>
             {
                 arg.Handled = false;
