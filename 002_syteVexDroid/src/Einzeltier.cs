@@ -221,7 +221,7 @@ namespace syteVex.Droid
             };
             autoCompleteTextViewTierNr.LongClick += (sender, e) =>
             {
-                PopupMenu popupMenu = new PopupMenu(this, (View)autoCompleteTextViewTierNr);
+                PopupMenu popupMenu = new PopupMenu(this, autoCompleteTextViewTierNr);
 
                 popupMenu.Inflate(Resource.Menu.menu_to_show);
                 popupMenu.Menu.FindItem(Resource.Id.scan).SetTitle(syteVex.Model.ModelLocalize.GetString("F_Button_Scanner", ""));

@@ -157,7 +157,7 @@ namespace syteVex.Droid
                 // StorageUri null, so the same prompt appears on the next OnCreate.
                 if (requestCode == REQUEST_CODE_FOLDER)
                 {
-                    if ((int)resultCode == (int)Result.Ok)
+                    if (resultCode == Result.Ok)
                     {
                         // The chosen folder is stored in the settings so later starts can rebuild
                         // StorageUri from it without asking again.

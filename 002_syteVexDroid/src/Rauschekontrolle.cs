@@ -308,7 +308,7 @@ namespace syteVex.Droid
                         // 10th, a check on the 14th is allowed and one on the 15th is refused. If
                         // no mating row exists, the fields are neither enabled nor disabled here
                         // and keep their previous state.
-                        if (belDatum.AddDays(Convert.ToInt32(5)) > rausche) {
+                        if (belDatum.AddDays(5) > rausche) {
                             felderEnablen();
                             editTextKontrolldatum.RequestFocus();
                         } else {

@@ -388,7 +388,7 @@ namespace syteVex.Droid
 			textViewDatum.Text = ModelLocalize.GetString("F_TK_Kontrolle__Monitoring_lbl_Kontrolldatum", "");
 			editTextDatum.Text = DateTime.Now.ToString("d");
 			date = DateTime.Now;
-			((Button)buttonOK).Text = "Speichern";
+			buttonOK.Text = "Speichern";
 		}
 
 		public override void felderDisablen()

@@ -346,7 +346,7 @@ namespace syteVex.Droid
                     {
                         // t.Days / 365f is float division, so partial years are kept before
                         // rounding.
-                        textBoxAlter.Text = Math.Round((double)(t.Days / 365f), 1) + " " + ModelLocalize.GetString("F_Tierinformationen_lbl_Jahre", "");
+                        textBoxAlter.Text = Math.Round(t.Days / 365f, 1) + " " + ModelLocalize.GetString("F_Tierinformationen_lbl_Jahre", "");
                     }
                     else
                     {

@@ -379,11 +379,11 @@ namespace syteVex.Droid
             {
                 // Type matching here ignores case and surrounding spaces. Entries of other types
                 // produce an empty call instead of being shown.
-                if (i < aAbgang.Count && ((string)aAbgang[i][0]).Trim().ToLower() == VerlusteVersetzenAnomalien.sTyp.Trim().ToLower())
+                if (i < aAbgang.Count && aAbgang[i][0].Trim().ToLower() == VerlusteVersetzenAnomalien.sTyp.Trim().ToLower())
                 {
                     // Element 5 must parse as a bool; Convert.ToBoolean throws on any other text.
                     // A saved entry (true) is shown disabled.
-                    EintragInLeeresFeld(((string)aAbgang[i][1]).Trim(), ((string)aAbgang[i][2]).Trim(), ((string)aAbgang[i][3]).Trim(), ((string)aAbgang[i][4]).Trim(), Convert.ToBoolean(aAbgang[i][5]));
+                    EintragInLeeresFeld(aAbgang[i][1].Trim(), aAbgang[i][2].Trim(), aAbgang[i][3].Trim(), aAbgang[i][4].Trim(), Convert.ToBoolean(aAbgang[i][5]));
                 }
                 else
                 {
@@ -551,7 +551,7 @@ namespace syteVex.Droid
             // matching ignores case and surrounding spaces, as in datenSetzen.
             for (int i = aAbgang.Count - 1; i > -1; i--)
             {
-                if (((string)aAbgang[i][0]).Trim().ToLower() == VerlusteVersetzenAnomalien.sTyp.Trim().ToLower() & Convert.ToBoolean(aAbgang[i][5]) == false)
+                if (aAbgang[i][0].Trim().ToLower() == VerlusteVersetzenAnomalien.sTyp.Trim().ToLower() & Convert.ToBoolean(aAbgang[i][5]) == false)
                 {
                     aAbgang.RemoveAt(i);
                 }

@@ -187,8 +187,8 @@ namespace syteVex.Klassen
                 if (TierCodeArt == (AppResource.F_cmb_SauIdentifikation_Item_Transpondernummer))
                 { lgSau = SauData.First().Trp.ToString(); }
                 else if (TierCodeArt == (AppResource.F_cmb_SauIdentifikation_Item_IdentNummer))
-                { lgSau = (string)SauData.First().IdentNr.ToString(); }
-                else { lgSau = (string)SauData.First().Sau.ToString(); }
+                { lgSau = SauData.First().IdentNr.ToString(); }
+                else { lgSau = SauData.First().Sau.ToString(); }
             };
 
             return lgSau;

@@ -220,7 +220,7 @@ namespace syteVex.Droid.Klassen
 
         string Uri = DRATENORUrlSSL + "?U=" + HttpUtility.UrlEncode(userName) + "&P=" + HttpUtility.UrlEncode(Passwort) + "&T=1&L=de&MD5=" + md5;
 
-        progress_dialog.Max = (int)(100); //This represents the max progress amount of your progress dialog
+        progress_dialog.Max = 100; //This represents the max progress amount of your progress dialog
         progress_handler.SendEmptyMessage(0);
 
         var webClient = new System.Net.WebClient();
@@ -229,7 +229,7 @@ namespace syteVex.Droid.Klassen
 
         webClient.UploadProgressChanged += (sender, e) =>
         {
-            progress_dialog.Progress = (int)(e.ProgressPercentage); //This is your updated progress amount
+            progress_dialog.Progress = e.ProgressPercentage; //This is your updated progress amount
             progress_handler.SendEmptyMessage(0);
         };
 

@@ -213,7 +213,7 @@ namespace syteVex.Droid.Klassen
             }
 
             private static string Iso(DateTime d) { return d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); }
-            private static object Iso(DateTime? d) { return d.HasValue ? (object)Iso(d.Value) : null; }
+            private static object Iso(DateTime? d) { return d.HasValue ? Iso(d.Value) : null; }
             private static string De(DateTime d) { return d.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture); }
             private static string DeZeit(DateTime d) { return d.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture); }
             /// <summary>Culture short date, the form in which the screens store typed dates.</summary>
