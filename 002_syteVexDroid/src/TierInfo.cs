@@ -198,8 +198,6 @@ namespace syteVex.Droid
                     //---Bei abbruch gibt es ein null dann ist es abbruch
                     if (scanResult != null)
                     {
-                        var intent = FindViewById<Spinner>(Resource.Id.Ti_Spinner_CodeArt);
-
                         // Scanned text goes through the same path as typed input, so it is
                         // normalised by getTierId as well.
                         setTierData(scanResult.Text, spinnerTierArt.SelectedItem.ToString());

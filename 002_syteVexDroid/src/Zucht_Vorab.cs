@@ -129,8 +129,7 @@ namespace syteVex.Droid
                     testDT = Convert.ToDateTime(editTextTestDT.Text);
 
                     // DatePickerDialog counts months from 0, so January is passed as 0.
-                    DatePickerDialog dpd = new DatePickerDialog(this, OnDateSet, testDT.Year, testDT.Month - 1, testDT.Day);
-                    return dpd;
+                    return new DatePickerDialog(this, OnDateSet, testDT.Year, testDT.Month - 1, testDT.Day);
             }
             return null;
         }

@@ -127,8 +127,7 @@ namespace syteVex.Klassen
 			while (result == null)
 			{
 			}
-			var res = Convert.ToBoolean (result);
-			return res;
+			return Convert.ToBoolean (result);
 		}
 
     }

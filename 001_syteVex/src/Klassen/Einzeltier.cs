@@ -6,14 +6,12 @@ namespace syteVex.Klassen
     {
         public static valtedor_SfETier getTierData(string TierIdent, string MutterID = null, string WurfDt = null)
         {
-            valtedor_SfETier TierData = new valtedor_SfETier();
-            return TierData;
+            return new valtedor_SfETier();
         }
 
         public static valtedor_SfETier getTierData(string TierIdent, string MutterID = null)
         {
-            valtedor_SfETier TierData = new valtedor_SfETier();
-            return TierData;
+            return new valtedor_SfETier();
         }
 
         public bool saveVorgang()

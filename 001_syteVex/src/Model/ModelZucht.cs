@@ -530,9 +530,7 @@ namespace syteVex.Model
         public int getAnzahlTiere()
         {
             SQLiteConnection con2           = ServiceLocator.Datenbank.GetConnectionDB();
-            String vorgaengeQuery           = "select * from valtedor_vorgaenge where Para1 = 'ElETier';";
-            IEnumerable<valtedor_vorgaenge> vorgaengeResult = con2.Query<valtedor_vorgaenge>(vorgaengeQuery);
-            return vorgaengeResult.Count();
+            return con2.Query<valtedor_vorgaenge>("select * from valtedor_vorgaenge where Para1 = 'ElETier';").Count();
         }
         /// <summary>
         /// Throws with a message when a value is outside its inclusive range; unlisted keys such as

@@ -340,7 +340,6 @@ namespace syteVex.ModelView
             if (Tier["VKOhrm"].Trim().Length == 0)
             {
                 int iLetzteVKOhrmarke = 0;
-                var ii = Settings.letzteVKOhrm;
                 if (int.TryParse(Settings.letzteVKOhrm, out iLetzteVKOhrmarke))
 				{
                     if (bool.Parse(Settings.VKAuto))

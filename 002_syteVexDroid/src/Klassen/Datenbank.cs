@@ -265,9 +265,7 @@ namespace syteVex.Droid.Klassen
                 FileStream writeStream = new FileStream(dbFile, FileMode.OpenOrCreate, FileAccess.Write);
                 ReadWriteStream(s, writeStream);
             }
-            var platform = new SQLitePlatformAndroidN();
-            var conn = new SQLiteConnection(platform, dbFile);
-            return conn;
+            return new SQLiteConnection(new SQLitePlatformAndroidN(), dbFile);
         }
         public SQLiteConnection GetConnectionSettingsDB()
         {
@@ -278,9 +276,7 @@ namespace syteVex.Droid.Klassen
                 FileStream writeStream = new FileStream(dbFile, FileMode.OpenOrCreate, FileAccess.Write);
                 ReadWriteStream(s, writeStream);
             }
-            var platform = new SQLitePlatformAndroidN();
-            var conn = new SQLiteConnection(platform, dbFile);
-            return conn;
+            return new SQLiteConnection(new SQLitePlatformAndroidN(), dbFile);
         }
 
         void ReadWriteStream(Stream readStream, Stream writeStream)
