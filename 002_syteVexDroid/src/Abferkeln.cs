@@ -98,7 +98,7 @@ namespace syteVex.Droid
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
             // The menu item at index 4 is not used on this screen.
-            menu.GetItem(4).SetEnabled(false);
+            menu.GetItem(toolbarAbferkeln).SetEnabled(false);
 
             return base.OnPrepareOptionsMenu(menu);
         }

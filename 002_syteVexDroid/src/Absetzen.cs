@@ -111,7 +111,7 @@ namespace syteVex.Droid
 
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
-            menu.GetItem(5).SetEnabled(false);
+            menu.GetItem(toolbarAbsetzen).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

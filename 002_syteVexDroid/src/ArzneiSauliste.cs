@@ -73,8 +73,8 @@ namespace syteVex.Droid
         /// </summary>
         public override bool OnPrepareOptionsMenu(IMenu menu)
 		{
-			menu.GetItem(1).SetVisible(false);
-			menu.GetItem(7).SetEnabled(false);
+			menu.GetItem(toolbarSave).SetVisible(false);
+			menu.GetItem(toolbarArznei).SetEnabled(false);
 
 			return base.OnPrepareOptionsMenu(menu);
 		}

@@ -73,7 +73,7 @@ namespace syteVex.Droid
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
 
-            menu.GetItem(7).SetEnabled(false);
+            menu.GetItem(toolbarArznei).SetEnabled(false);
             
 
 

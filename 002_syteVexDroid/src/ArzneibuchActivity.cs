@@ -60,7 +60,7 @@ namespace syteVex.Droid
         {
             // The eighth menu item (index 7) is turned off on this screen. The menu must have at
             // least eight items.
-            menu.GetItem(7).SetEnabled(false);
+            menu.GetItem(toolbarArznei).SetEnabled(false);
            
             return base.OnPrepareOptionsMenu(menu);
         }

@@ -106,7 +106,7 @@ namespace syteVex.Droid
     /// </summary>
     public override bool OnPrepareOptionsMenu(IMenu menu)
     {
-      menu.GetItem(3).SetEnabled(false);
+      menu.GetItem(toolbarBelegen).SetEnabled(false);
       return true;
     }
 

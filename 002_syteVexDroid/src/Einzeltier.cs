@@ -33,7 +33,7 @@ namespace syteVex.Droid
         {
             // The item at index 1 stays disabled on this screen. GetItem throws if the menu has
             // fewer than two items.
-            menu.GetItem(1).SetEnabled(false);
+            menu.GetItem(toolbarSave).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

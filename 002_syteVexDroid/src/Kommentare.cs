@@ -40,8 +40,8 @@ namespace syteVex.Droid
         {
             // Hides item 1 and disables item 2. This throws if the menu has fewer than three
             // items.
-            menu.GetItem(1).SetVisible(false);
-            menu.GetItem(2).SetEnabled(false);
+            menu.GetItem(toolbarSave).SetVisible(false);
+            menu.GetItem(toolbarTierInfo).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

@@ -50,8 +50,7 @@ namespace syteVex.Droid
         {
             // This assumes the menu has at least nine items. The ninth item is always disabled on
             // this screen.
-            var saveItem = menu.GetItem(8);
-            saveItem.SetEnabled(false);
+            menu.GetItem(toolbarRausche).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

@@ -78,7 +78,7 @@ namespace syteVex.Droid
         {
             // Assumes the inherited menu has at least ten items; fewer would throw when the menu
             // is prepared.
-            menu.GetItem(9).SetEnabled(false);
+            menu.GetItem(toolbarSau).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

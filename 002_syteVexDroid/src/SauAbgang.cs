@@ -76,7 +76,7 @@ namespace syteVex.Droid
         {
             // Menu item 9 is always disabled on this screen; this assumes the menu has at least
             // ten items.
-            menu.GetItem(9).SetEnabled(false);
+            menu.GetItem(toolbarSau).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

@@ -43,7 +43,7 @@ namespace syteVex.Droid
         {
             // Item index 9 is disabled on this screen; the index depends on the menu order of the
             // base activity.
-            menu.GetItem(9).SetEnabled(false);
+            menu.GetItem(toolbarSau).SetEnabled(false);
 
             return base.OnPrepareOptionsMenu(menu);
         }

@@ -75,7 +75,7 @@ namespace syteVex.Droid
 		public override bool OnPrepareOptionsMenu(Android.Views.IMenu menu)
 		{
 			// Assumes the options menu has at least 12 items; a shorter menu makes GetItem throw.
-			menu.GetItem(11).SetEnabled(false);
+			menu.GetItem(toolbarEinstellung).SetEnabled(false);
 			return base.OnPrepareOptionsMenu(menu);
 		}
 

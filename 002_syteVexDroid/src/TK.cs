@@ -75,7 +75,7 @@ namespace syteVex.Droid
         {
             // Disables the menu item at index 6 each time the menu is prepared. This needs a menu
             // with at least seven items.
-            menu.GetItem(6).SetEnabled(false);
+            menu.GetItem(toolbarTK).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

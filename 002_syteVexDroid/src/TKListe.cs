@@ -45,8 +45,8 @@ namespace syteVex.Droid
 
 		public override bool OnPrepareOptionsMenu(IMenu menu)
 		{
-			menu.GetItem(0).SetVisible(false);
-			menu.GetItem(6).SetEnabled(false);
+			menu.GetItem(toolbarRevert).SetVisible(false);
+			menu.GetItem(toolbarTK).SetEnabled(false);
 			return base.OnPrepareOptionsMenu(menu);
 		}
 

@@ -84,9 +84,9 @@ namespace syteVex.Droid
 		{
             // Hides the first two menu items and disables the twelfth; the menu must have at least
             // 12 items or GetItem throws.
-            menu.GetItem(0).SetVisible(false);
-            menu.GetItem(1).SetVisible(false);
-			menu.GetItem(11).SetEnabled(false);
+            menu.GetItem(toolbarRevert).SetVisible(false);
+            menu.GetItem(toolbarSave).SetVisible(false);
+			menu.GetItem(toolbarEinstellung).SetEnabled(false);
 			return base.OnPrepareOptionsMenu(menu);
 		}
 

@@ -55,8 +55,8 @@ namespace syteVex.Droid
 		{
             // Indexes assume the inherited menu layout; item 1 is hidden and item 2 disabled here,
             // unlike the settings screens.
-            menu.GetItem(1).SetVisible(false);
-			menu.GetItem(2).SetEnabled(false);
+            menu.GetItem(toolbarSave).SetVisible(false);
+			menu.GetItem(toolbarTierInfo).SetEnabled(false);
 			return base.OnPrepareOptionsMenu(menu);
 		}
 		public override void felderDisablen() { }

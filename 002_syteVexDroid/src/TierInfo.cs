@@ -101,9 +101,9 @@ namespace syteVex.Droid
         /// </summary>
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
-            menu.GetItem(0).SetVisible (false);
-            menu.GetItem(1).SetVisible (false);
-            menu.GetItem(2).SetEnabled(false);
+            menu.GetItem(toolbarRevert).SetVisible (false);
+            menu.GetItem(toolbarSave).SetVisible (false);
+            menu.GetItem(toolbarTierInfo).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

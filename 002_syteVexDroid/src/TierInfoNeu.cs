@@ -97,9 +97,9 @@ namespace syteVex.Droid
             
             // Menu items are hidden or disabled by position. This depends on the item order in the
             // menu that BaseActivity inflates.
-            menu.GetItem(0).SetVisible(false);
-            menu.GetItem(1).SetVisible(false);
-            menu.GetItem(2).SetEnabled(false);
+            menu.GetItem(toolbarRevert).SetVisible(false);
+            menu.GetItem(toolbarSave).SetVisible(false);
+            menu.GetItem(toolbarTierInfo).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
    

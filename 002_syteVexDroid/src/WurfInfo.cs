@@ -75,8 +75,8 @@ namespace syteVex.Droid
             // Menu positions 1 and 2 come from the base activity's menu. This screen has nothing
             // to save, so one item is hidden and the other disabled. A change to that menu's item
             // order changes what is affected here.
-            menu.GetItem(1).SetVisible(false);
-            menu.GetItem(2).SetEnabled(false);
+            menu.GetItem(toolbarSave).SetVisible(false);
+            menu.GetItem(toolbarTierInfo).SetEnabled(false);
             
             return base.OnPrepareOptionsMenu(menu);
         }

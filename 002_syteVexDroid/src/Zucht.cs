@@ -76,7 +76,7 @@ namespace syteVex.Droid
         {
             // Index 10 is a position in the inherited menu, not an id; adding or reordering menu
             // items earlier in the list disables a different entry.
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
         private void elementeDefinieren()

@@ -91,7 +91,7 @@ namespace syteVex.Droid
         /// </summary>
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

@@ -113,7 +113,7 @@ namespace syteVex.Droid
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
             // The menu must hold at least 11 items, because GetItem(10) throws otherwise.
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

@@ -69,7 +69,7 @@ namespace syteVex.Droid
         public override bool OnPrepareOptionsMenu(IMenu menu)
         {
             // The menu must have at least 11 items, or GetItem(10) throws.
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 

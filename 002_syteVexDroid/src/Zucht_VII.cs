@@ -124,7 +124,7 @@ namespace syteVex.Droid
         {
             // Menu item at index 10 is turned off on this screen, so the menu must have at least
             // 11 items.
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
         //------------------------------------

@@ -151,7 +151,7 @@ namespace syteVex.Droid
         {
             // Disables the menu entry at index 10. This depends on the order of items in the
             // inflated options menu.
-            menu.GetItem(10).SetEnabled(false);
+            menu.GetItem(toolbarZucht).SetEnabled(false);
             return base.OnPrepareOptionsMenu(menu);
         }
 
