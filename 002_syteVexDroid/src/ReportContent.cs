@@ -218,15 +218,15 @@ namespace syteVex.Droid
                 case "Belegt":
                     // Each tab passes its own status code together with the configured number of
                     // days.
-                    stammSauen = ModelViewReport.getSauDatenBelegt("3", Settings.AnzahlTage);
+                    stammSauen = ModelViewReport.getSauDatenBelegt(ModelViewReport.STATUSBELEGT, Settings.AnzahlTage);
                     break;
 
                 case "Abgesetzt":
-                    stammSauen = ModelViewReport.getSauDatenAbgesetzt("2", Settings.AnzahlTage);
+                    stammSauen = ModelViewReport.getSauDatenAbgesetzt(ModelViewReport.STATUSABGESETZT, Settings.AnzahlTage);
                     break;
 
                 case "Ferkelfuehrend":
-                    stammSauen = ModelViewReport.getSauDatenFerkel("4", Settings.AnzahlTage);
+                    stammSauen = ModelViewReport.getSauDatenFerkel(ModelViewReport.STATUSFERKELFUEREND, Settings.AnzahlTage);
                     break;
 
                 default:

@@ -199,9 +199,9 @@ namespace syteVex.Droid
 		private void tabelleFuellen()
 		{
 			IEnumerable<DatenModel.Report> sauen = null;
-			// "3" plus the two day settings pick the sows shown; the list is rebuilt each time a
+			// The status belegt plus the two day settings pick the sows shown; the list is rebuilt each time a
 			// date is set.
-			sauen = ModelViewReport.getSauDatenBelegt("3", Settings.AnzahlTageTK, Settings.AnzahlTageTKBis);
+			sauen = ModelViewReport.getSauDatenBelegt(ModelViewReport.STATUSBELEGT, Settings.AnzahlTageTK, Settings.AnzahlTageTKBis);
 
 			// OrderBy returns a new sequence; the result is not kept, so sauen stays in the order
 			// it came.

@@ -273,7 +273,7 @@ namespace syteVex.Droid
                 progress_dialog.SetTitle(ModelLocalize.GetString("F_Web_Bittewarten"));
                 progress_dialog.SetMessage(ModelLocalize.GetString("F_Web_Demodatenbank_wirderstellt"));
                 progress_dialog.SetProgressStyle(ProgressDialogStyle.Horizontal);
-                progress_dialog.Max = 1847;
+                progress_dialog.Max = Datenbank.DemoSchritte;
                 progress_dialog.SetCancelable(false);
                 progress_handler = new Handler();
                 progress_dialog.Show ();

@@ -685,8 +685,8 @@ namespace syteVex.Droid
         {
             Console.WriteLine(e.Event.Action.ToString() + " -> " + e.KeyCode.ToString());
 
-            // Key code 143 is ignored entirely.
-            if ((Int32)e.KeyCode == 143)
+            // NumLock is ignored entirely.
+            if (e.KeyCode == Keycode.NumLock)
             { }
             else if ((e.Event.Action == KeyEventActions.Up && Boolean.Parse(Settings.ExterneTastatur)) || (e.Event.Action == KeyEventActions.Down && !Boolean.Parse(Settings.ExterneTastatur)))
             {

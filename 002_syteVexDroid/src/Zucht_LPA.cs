@@ -771,8 +771,8 @@ namespace syteVex.Droid
         {
             System.Console.WriteLine(e.Event.Action.ToString() + " -> " + e.KeyCode.ToString());
 
-            // Key code 143 is ignored completely, so it never advances focus.
-            if ((int)e.KeyCode == 143)
+            // NumLock is ignored completely, so it never advances focus.
+            if (e.KeyCode == Keycode.NumLock)
             {
 
             }

@@ -302,8 +302,8 @@ namespace syteVex.Droid
         }
         private void EventKeyPress(object sender, View.KeyEventArgs e)
         {
-            // Key code 143 returns without setting Handled.
-            if ((int)e.KeyCode == 143)
+            // NumLock returns without setting Handled.
+            if (e.KeyCode == Keycode.NumLock)
             {
                 return;
             }

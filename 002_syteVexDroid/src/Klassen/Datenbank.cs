@@ -261,7 +261,7 @@ namespace syteVex.Droid.Klassen
             string dbFile = syteVex.Klassen.Settings.pfad; 
             if (!File.Exists(dbFile))
             {
-                var s = Xamarin.Forms.Forms.Context.Resources.OpenRawResource(2131558401);
+                var s = Xamarin.Forms.Forms.Context.Resources.OpenRawResource(Resource.Raw.valtedor_btr);
                 FileStream writeStream = new FileStream(dbFile, FileMode.OpenOrCreate, FileAccess.Write);
                 ReadWriteStream(s, writeStream);
             }
@@ -272,7 +272,7 @@ namespace syteVex.Droid.Klassen
             string dbFile = syteVex.Klassen.Settings.pfadSettings;
             if (!File.Exists(dbFile))
             {
-                var s = Xamarin.Forms.Forms.Context.Resources.OpenRawResource(2131558400);
+                var s = Xamarin.Forms.Forms.Context.Resources.OpenRawResource(Resource.Raw.valtedor);
                 FileStream writeStream = new FileStream(dbFile, FileMode.OpenOrCreate, FileAccess.Write);
                 ReadWriteStream(s, writeStream);
             }

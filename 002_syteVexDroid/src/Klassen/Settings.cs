@@ -13,8 +13,8 @@ namespace syteVex.Droid.Klassen
     /// </summary>
     public class Settings : syteVex.Klassen.Settings
     {
-        // Resource.Raw.valtedor: Vorlage der Einstellungsdatenbank
-        private const int VorlageSettingsDb = 2131558400;
+        // Vorlage der Einstellungsdatenbank
+        private const int VorlageSettingsDb = Resource.Raw.valtedor;
 
         /// <summary>
         /// Ordner, der über das Storage Access Framework für die Sicherungsdateien gewählt wurde;
