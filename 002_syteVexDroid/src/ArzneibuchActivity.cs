@@ -167,13 +167,13 @@ namespace syteVex.Droid
 
                 switch (TierArtCode)
                 {
-                    case "1":
+                    case ModelViewArzneibuch.EBER:
                         textViewTiernummer.Text = Model.ModelLocalize.GetString("F_Arzneibuch_Beschr_TierArt_Eber", "");
                         break;
-                    case "2":
+                    case ModelViewArzneibuch.SAU:
                         textViewTiernummer.Text = Model.ModelLocalize.GetString("F_Arzneibuch_Beschr_TierArt_Sau", "");
                         break;
-                    case "3":
+                    case ModelViewArzneibuch.SAUGFERKEL:
                         textViewTiernummer.Text = Model.ModelLocalize.GetString("F_Arzneibuch_Beschr_TierArt_Saugferkel", "");
                         break;
                     default:
@@ -817,7 +817,7 @@ namespace syteVex.Droid
             // false if any number is missing.
             bool RC = true;
             string[] tiernummern = KontrollString.Split(' ');
-            if (TierArtCode == "1")
+            if (TierArtCode == ModelViewArzneibuch.EBER)
             {
                 for (int i = 0; i < tiernummern.Length; i++)
                 {
@@ -833,7 +833,7 @@ namespace syteVex.Droid
                     }
                 }
             }
-            else if (TierArtCode == "2")
+            else if (TierArtCode == ModelViewArzneibuch.SAU)
             {
                 for (int i = 0; i < tiernummern.Length; i++)
                 {
@@ -849,7 +849,7 @@ namespace syteVex.Droid
                     }
                 }
             }
-            else if (TierArtCode == "3")
+            else if (TierArtCode == ModelViewArzneibuch.SAUGFERKEL)
             {
                 for (int i = 0; i < tiernummern.Length; i++)
                 {

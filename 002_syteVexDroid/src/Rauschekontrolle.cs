@@ -227,24 +227,24 @@ namespace syteVex.Droid
             }
             // The checkboxes are not exclusive. If several are ticked, the first match wins in the
             // order Ohne, Duldung, Roetung, Belegaktion. With none ticked, the code "1" is saved.
-            string Skid = "1";
+            string Skid = ModelRauschekontrolle.DEFAULT;
             if (checkBoxOhne.Checked) {
-                Skid = "2";
+                Skid = ModelRauschekontrolle.OHNE;
             } else if (checkBoxDuldung.Checked) {
-                Skid = "4";
+                Skid = ModelRauschekontrolle.DULDUNG;
             } else if (checkBoxRoetung.Checked) {
-                Skid = "3";
+                Skid = ModelRauschekontrolle.ROETUNG;
             } else if (checkBoxBelegaktion.Checked) {
-                Skid = "5";
+                Skid = ModelRauschekontrolle.BELEGAKTION;
             } else {
-                 Skid = "1";
+                 Skid = ModelRauschekontrolle.DEFAULT;
             }
             // DsaId comes from the last successful lookup. The date is saved as the displayed
             // text, not as the date field.
             ModelViewRauschekontrolle.datenSpeichern(DsaId, editTextKontrolldatum.Text, Skid);
             // Saunr must be taken from the text field here, before the field is cleared below.
             // Otherwise the mating screen would receive an empty sow number.
-            if (Skid == "5") {
+            if (Skid == ModelRauschekontrolle.BELEGAKTION) {
                 Belegen.flagRausche = true;
                 Belegen.Saunr = autoCompleteTextViewTierNr.Text;
                 StartActivity(typeof(Belegen));

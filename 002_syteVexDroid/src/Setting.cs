@@ -247,13 +247,13 @@ namespace syteVex.Droid
 
             switch(Settings.BelegenGruppe)
             {
-                case "1":
+                case Settings.JahrVollWoche:
                     radioButton1.Checked = true;
                     break;
-                case "2":
+                case Settings.JahrWoche:
                     radioButton2.Checked = true;
                     break;
-                case "3":
+                case Settings.Woche:
                     radioButton3.Checked = true;
                     break;
                 default:
@@ -351,23 +351,23 @@ namespace syteVex.Droid
             // fallback, matching Init.
             if (radioButton1.Checked)
             {
-                Settings.setSettings("BelegenGruppe", "1");
-                Settings.BelegenGruppe = "1";
+                Settings.setSettings("BelegenGruppe", Settings.JahrVollWoche);
+                Settings.BelegenGruppe = Settings.JahrVollWoche;
             }
             else if(radioButton2.Checked)
             {
-                Settings.setSettings("BelegenGruppe", "2");
-                Settings.BelegenGruppe = "2";
+                Settings.setSettings("BelegenGruppe", Settings.JahrWoche);
+                Settings.BelegenGruppe = Settings.JahrWoche;
             }
             else if (radioButton3.Checked)
             {
-                Settings.setSettings("BelegenGruppe", "3");
-                Settings.BelegenGruppe = "3";
+                Settings.setSettings("BelegenGruppe", Settings.Woche);
+                Settings.BelegenGruppe = Settings.Woche;
             }
             else
             {
-                Settings.setSettings("BelegenGruppe", "1");
-                Settings.BelegenGruppe = "1";
+                Settings.setSettings("BelegenGruppe", Settings.JahrVollWoche);
+                Settings.BelegenGruppe = Settings.JahrVollWoche;
             }
 
             // The displayed weekday text is stored, not an index, so the stored value depends on

@@ -174,21 +174,21 @@ namespace syteVex.Droid
 				ja.Click += buttonClick;
 				// Each call runs a fresh lookup of the stored record for the chosen date; the
 				// result 0, 1 or 2 selects which toggle starts checked.
-				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == 0)
+				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == DatenModel.TKListe.POSITIV)
 					ja.Checked = true;
 
 				ToggleButton vb = row.FindViewById<ToggleButton>(Resource.Id.toggleButtonVorbehaltlich);
 				vb.Id = Convert.ToInt32("2" + stammSau.DSaID.ToString());
 				vb.Tag = Convert.ToInt32("1" + stammSau.DSaID.ToString());
 				vb.Click += buttonClick;
-				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == 1)
+				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == DatenModel.TKListe.FRAGLICH)
 					vb.Checked = true;
 
 				ToggleButton nein = row.FindViewById<ToggleButton>(Resource.Id.toggleButtonNein);
 				nein.Id = Convert.ToInt32("3" + stammSau.DSaID.ToString());
 				nein.Tag = Convert.ToInt32("1" + stammSau.DSaID.ToString());
 				nein.Click += buttonClick;
-				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == 2)
+				if (moeglicheDatenAusVorgaenge(stammSau.Sau) == DatenModel.TKListe.NEGATIV)
 					nein.Checked = true;
 
 				i++;
@@ -230,7 +230,7 @@ namespace syteVex.Droid
 		void buttonClick(object sender, EventArgs e)
 		{
 			// Stays 3 when the button was just unchecked, which clears this sow's mark below.
-			int antwortAuswahl = 3;
+			int antwortAuswahl = DatenModel.TKListe.LEER;
 			ToggleButton button = (ToggleButton)sender;
 			string buttonID = button.Id.ToString();
 			// Everything after the first digit is the DSaID, the same text used as key in
@@ -250,32 +250,32 @@ namespace syteVex.Droid
 						ja.Checked = true;
 						vb.Checked = false;
 						nein.Checked = false;
-						antwortAuswahl = 0;
+						antwortAuswahl = DatenModel.TKListe.POSITIV;
 						break;
 					case "2":
 						ja.Checked = false;
 						vb.Checked = true;
 						nein.Checked = false;
-						antwortAuswahl = 1;
+						antwortAuswahl = DatenModel.TKListe.FRAGLICH;
 						break;
 					case "3":
 						ja.Checked = false;
 						vb.Checked = false;
 						nein.Checked = true;
-						antwortAuswahl = 2;
+						antwortAuswahl = DatenModel.TKListe.NEGATIV;
 						break;
 					default:
 						ja.Checked = false;
 						vb.Checked = false;
 						nein.Checked = false;
-						antwortAuswahl = 3;
+						antwortAuswahl = DatenModel.TKListe.LEER;
 						break;
 				}
 			}
 			// Code 3 keeps the sow marked, so saving deletes its stored records for that day.
-			if (antwortAuswahl == 3)
+			if (antwortAuswahl == DatenModel.TKListe.LEER)
 			{
-				sauListe[sauID] = 3;
+				sauListe[sauID] = DatenModel.TKListe.LEER;
 			}
 			else
 			{
@@ -302,23 +302,23 @@ namespace syteVex.Droid
 			{
 				if (myVorg.Para6.ToString().Trim() == "1")
 				{
-					return 0; //Ja
+					return DatenModel.TKListe.POSITIV; //Ja
 				}
 				else if (myVorg.Para6.ToString().Trim() == "2")
 				{
-					return 1;// Vorbehaltlixh
+					return DatenModel.TKListe.FRAGLICH;// Vorbehaltlixh
 				}
 				else if (myVorg.Para6.ToString().Trim() == "3")
 				{
-					return 2; // Nein
+					return DatenModel.TKListe.NEGATIV; // Nein
 				}
 				else
 				{
-					return 3; // keine Angabe
+					return DatenModel.TKListe.LEER; // keine Angabe
 				}
 
 			}
-			return 3; // Es gibt keine TK-Vorgänge keine Angabe
+			return DatenModel.TKListe.LEER; // Es gibt keine TK-Vorgänge keine Angabe
 		}
 
 		private void elementeDefinieren()
@@ -419,18 +419,18 @@ namespace syteVex.Droid
 					ModelViewTK.vorgaengeLoeschen(saunr, editTextDatum.Text);
 					// Answer codes 0..2 are written back as Para6 "1".."3", the reverse of
 					// moeglicheDatenAusVorgaenge.
-					if (sau.Value < 3)
+					if (sau.Value < DatenModel.TKListe.LEER)
 					{
 						String para = "";
-						if (sau.Value == 0)
+						if (sau.Value == DatenModel.TKListe.POSITIV)
 						{
 							para = "1";
 						}
-						else if (sau.Value == 1)
+						else if (sau.Value == DatenModel.TKListe.FRAGLICH)
 						{
 							para = "2";
 						}
-						else if (sau.Value == 2)
+						else if (sau.Value == DatenModel.TKListe.NEGATIV)
 						{
 							para = "3";
 						}
