@@ -147,11 +147,11 @@ namespace syteVex.Droid
                 tableRow.SetPadding(0, 10, 0, 10);
 
                 /************************* Lfd Nr. ****************************/
-                TextView textViewAnzahl = new TextView(this);
-                textViewAnzahl.Id = 200 + 10 * anzahl;
-                textViewAnzahl.SetText((anzahl).ToString(), TextView.BufferType.Normal);
-                textViewAnzahl.SetPadding(2, 0, 5, 0);
-                textViewAnzahl.SetTextColor(Color.Black);
+                TextView textViewLfdNr = new TextView(this);
+                textViewLfdNr.Id = 200 + 10 * anzahl;
+                textViewLfdNr.SetText((anzahl).ToString(), TextView.BufferType.Normal);
+                textViewLfdNr.SetPadding(2, 0, 5, 0);
+                textViewLfdNr.SetTextColor(Color.Black);
                 TableRow.LayoutParams plp6 = new TableRow.LayoutParams(
                                 ViewGroup.LayoutParams.MatchParent,
                                 ViewGroup.LayoutParams.WrapContent);
@@ -159,35 +159,35 @@ namespace syteVex.Droid
                 // header uses 0.2 and 0.8, so its second column spans the name and X columns.
                 plp6.Weight = (float)0.20;
                 plp6.Width = 0;
-                textViewAnzahl.LayoutParameters = plp6;
-                tableRow.AddView(textViewAnzahl);
+                textViewLfdNr.LayoutParameters = plp6;
+                tableRow.AddView(textViewLfdNr);
 
 
-                TextView textViewSafeCode = new TextView(this);
-                textViewSafeCode.Id = 300 + 10 * anzahl;
-                textViewSafeCode.SetText(tiernummer.Trim(), TextView.BufferType.Normal);
-                textViewSafeCode.SetPadding(2, 0, 5, 0);
-                textViewSafeCode.SetTextColor(Color.Black);
+                TextView textViewTiernummer = new TextView(this);
+                textViewTiernummer.Id = 300 + 10 * anzahl;
+                textViewTiernummer.SetText(tiernummer.Trim(), TextView.BufferType.Normal);
+                textViewTiernummer.SetPadding(2, 0, 5, 0);
+                textViewTiernummer.SetTextColor(Color.Black);
                 TableRow.LayoutParams plp = new TableRow.LayoutParams(
                                 ViewGroup.LayoutParams.MatchParent,
                                 ViewGroup.LayoutParams.WrapContent);
                 plp.Weight = (float)0.70;
                 plp.Width = 0;
-                textViewSafeCode.LayoutParameters = plp;
-                tableRow.AddView(textViewSafeCode);
+                textViewTiernummer.LayoutParameters = plp;
+                tableRow.AddView(textViewTiernummer);
 
-                TextView textViewPostition = new TextView(this);
-                textViewPostition.Id = 400 + 10 * anzahl;
-                textViewPostition.SetText("X", TextView.BufferType.Normal);
-                textViewPostition.SetPadding(2, 0, 5, 0);
-                textViewPostition.SetTextColor(Color.Red);
+                TextView textViewEntfernen = new TextView(this);
+                textViewEntfernen.Id = 400 + 10 * anzahl;
+                textViewEntfernen.SetText("X", TextView.BufferType.Normal);
+                textViewEntfernen.SetPadding(2, 0, 5, 0);
+                textViewEntfernen.SetTextColor(Color.Red);
                 TableRow.LayoutParams plp1 = new TableRow.LayoutParams(
                                 ViewGroup.LayoutParams.MatchParent,
                                 ViewGroup.LayoutParams.WrapContent);
                 plp1.Weight = (float)0.10;
                 plp1.Width = 0;
-                textViewPostition.LayoutParameters = plp1;
-                tableRow.AddView(textViewPostition);
+                textViewEntfernen.LayoutParameters = plp1;
+                tableRow.AddView(textViewEntfernen);
 
                 // A tap anywhere on the row removes it, not only a tap on the red X. Child index 1
                 // is the number cell, so the order of the AddView calls above must stay the same.
@@ -195,9 +195,8 @@ namespace syteVex.Droid
                 {
                     TableRow row = (TableRow)sender;
 
-                    TextView textViewSafeCode1 = (TextView)row.GetChildAt(1);
-                    TextView textViewLfdNr = (TextView)row.GetChildAt(0);
-                    tierEntfernen(textViewSafeCode1.Text);
+                    TextView nummer = (TextView)row.GetChildAt(1);
+                    tierEntfernen(nummer.Text);
                 };
 
                 tableLayoutTierListe.AddView(tableRow,
@@ -394,20 +393,20 @@ namespace syteVex.Droid
 
             tableRowHeader.AddView(textViewLfdNr);
 
-            TextView textViewSafeCode = new TextView(this);
-            textViewSafeCode.Id = 20;
-            textViewSafeCode.SetText(ModelLocalize.GetString("F_Arzneibuch_TiernummernDatagridBeschriftung", ""), TextView.BufferType.Normal);
-            textViewSafeCode.SetTextColor(Color.Black);
-            textViewSafeCode.SetPadding(5, 5, 5, 5);
+            TextView textViewTiernummer = new TextView(this);
+            textViewTiernummer.Id = 20;
+            textViewTiernummer.SetText(ModelLocalize.GetString("F_Arzneibuch_TiernummernDatagridBeschriftung", ""), TextView.BufferType.Normal);
+            textViewTiernummer.SetTextColor(Color.Black);
+            textViewTiernummer.SetPadding(5, 5, 5, 5);
 
             TableRow.LayoutParams clp2 = new TableRow.LayoutParams(
                                 ViewGroup.LayoutParams.MatchParent,
                                 ViewGroup.LayoutParams.WrapContent);
             clp2.Weight = (float)0.8;
             clp2.Width = 0;
-            textViewSafeCode.LayoutParameters = clp2;
+            textViewTiernummer.LayoutParameters = clp2;
 
-            tableRowHeader.AddView(textViewSafeCode);
+            tableRowHeader.AddView(textViewTiernummer);
 
             this.tableLayoutTierListe.AddView(tableRowHeader,
                 new TableLayout.LayoutParams(

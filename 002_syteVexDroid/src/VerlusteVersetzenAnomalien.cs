@@ -629,34 +629,34 @@ namespace syteVex.Droid
         private void beschriftungVerluste()
         {
 
-            List<string> lstGrundVerless = SpinnerData.getAnzahlAuswahlFerkel();
+            List<string> lstAnzahlVerluste = SpinnerData.getAnzahlAuswahlFerkel();
 
             // Verluste
-            ArrayAdapter<string> adapterVerluste1 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste1 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl1.Adapter = adapterVerluste1;
 
-            ArrayAdapter<string> adapterVerluste2 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste2 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl2.Adapter = adapterVerluste2;
 
-            ArrayAdapter<string> adapterVerluste3 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste3 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl3.Adapter = adapterVerluste3;
 
-            ArrayAdapter<string> adapterVerluste4 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste4 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl4.Adapter = adapterVerluste4;
 
-            ArrayAdapter<string> adapterVerluste5 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste5 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl5.Adapter = adapterVerluste5;
 
-            ArrayAdapter<string> adapterVerluste6 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste6 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl6.Adapter = adapterVerluste6;
 
-            ArrayAdapter<string> adapterVerluste7 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste7 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl7.Adapter = adapterVerluste7;
 
-            ArrayAdapter<string> adapterVerluste8 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste8 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl8.Adapter = adapterVerluste8;
 
-            ArrayAdapter<string> adapterVerluste9 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundVerless);
+            ArrayAdapter<string> adapterVerluste9 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlVerluste);
             autoCompleteTextViewAnzahl9.Adapter = adapterVerluste9;
 
             // Gründe
@@ -767,34 +767,34 @@ namespace syteVex.Droid
         private void beschriftungAnomalien()
         {
 
-            List<string> lstGrundAnomalien = SpinnerData.getAnzahlAuswahlFerkel();
+            List<string> lstAnzahlAnomalien = SpinnerData.getAnzahlAuswahlFerkel();
 
             // Anomalien
-            ArrayAdapter<string> adapterAnomalien1 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien1 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl1.Adapter = adapterAnomalien1;
 
-            ArrayAdapter<string> adapterAnomalien2 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien2 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl2.Adapter = adapterAnomalien2;
 
-            ArrayAdapter<string> adapterAnomalien3 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien3 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl3.Adapter = adapterAnomalien3;
 
-            ArrayAdapter<string> adapterAnomalien4 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien4 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl4.Adapter = adapterAnomalien4;
 
-            ArrayAdapter<string> adapterAnomalien5 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien5 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl5.Adapter = adapterAnomalien5;
 
-            ArrayAdapter<string> adapterAnomalien6 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien6 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl6.Adapter = adapterAnomalien6;
 
-            ArrayAdapter<string> adapterAnomalien7 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien7 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl7.Adapter = adapterAnomalien7;
 
-            ArrayAdapter<string> adapterAnomalien8 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien8 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl8.Adapter = adapterAnomalien8;
 
-            ArrayAdapter<string> adapterAnomalien9 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstGrundAnomalien);
+            ArrayAdapter<string> adapterAnomalien9 = new ArrayAdapter<string>(this, Resource.Layout.CustomAutoCompleteDropDown, lstAnzahlAnomalien);
             autoCompleteTextViewAnzahl9.Adapter = adapterAnomalien9;
 
             // Gründe

@@ -298,12 +298,12 @@ namespace syteVex.Droid
                 int code = 0;
                 string sText = "";
                 // The table is fetched each time a character is typed.
-                Dictionary<int, string> TierStamm = ModelViewZucht.getCodes(codeArt);
+                Dictionary<int, string> codeTexte = ModelViewZucht.getCodes(codeArt);
                 // A one-character string that parses as an int is one digit. That limits codes to
                 // 0 through 9.
                 if (int.TryParse(editText.Text, out code))
                 {
-                    if (TierStamm.TryGetValue(code, out sText))
+                    if (codeTexte.TryGetValue(code, out sText))
                     {
                         textView.Text = sText;
                         isValid = true;

@@ -153,14 +153,14 @@ namespace syteVex.Droid
                     string codeArt = spinner.GetItemAtPosition(e.Position).ToString();
                     Task.Run(() =>
                     {
-                        List<string> testDTList;
+                        List<string> tierNrListe;
                         // The animal list depends on the test type and on the selected code type.
-                        testDTList = ModelViewZucht.getTierItem(testArt, codeArt);
+                        tierNrListe = ModelViewZucht.getTierItem(testArt, codeArt);
 
                         // The adapter is set on the UI thread.
                         RunOnUiThread(() =>
                         {
-                            ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
+                            ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, tierNrListe);
                             autoCompleteTextViewTierNr.Adapter = adapterTierNr;
                         });
                     }).ContinueWith((t) => { AndHUD.Shared.Dismiss(); });
@@ -394,11 +394,11 @@ namespace syteVex.Droid
             string startCodeArt = spinnerTierCodeArt.SelectedItem.ToString();
             Task.Run(() =>
             {
-                List<string> testDTList;
-                testDTList = ModelViewZucht.getTierItem(testArt, startCodeArt);
+                List<string> tierNrListe;
+                tierNrListe = ModelViewZucht.getTierItem(testArt, startCodeArt);
                 RunOnUiThread(() =>
                 {
-                ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList);
+                ArrayAdapter<string> adapterTierNr = new ArrayAdapter<string>(this, Resource.Layout.list_item, tierNrListe);
                 autoCompleteTextViewTierNr.Adapter = adapterTierNr;
                 // This handler is added a second time; it skips keys the first handler has
                 // already handled.
@@ -427,8 +427,8 @@ namespace syteVex.Droid
                 spinnerZuchtTech.SetSelection(syteVex.Droid.Klassen.SpinnerData.getSelectedPosition(spinnerZuchtTech, _ModelZucht.Zuchttechniker));
             }
 
-            List<string> testDTList1 = ModelViewZucht.getText("A_01", false);
-            ArrayAdapter<string> adapterAnomalie = new ArrayAdapter<string>(this, Resource.Layout.list_item, testDTList1);
+            List<string> anomalieListe = ModelViewZucht.getText("A_01", false);
+            ArrayAdapter<string> adapterAnomalie = new ArrayAdapter<string>(this, Resource.Layout.list_item, anomalieListe);
             autoCompleteTextViewAnomalie.Adapter = adapterAnomalie;
             autoCompleteTextViewAnomalie.KeyPress += (s, arg) =>
             {
@@ -508,12 +508,12 @@ namespace syteVex.Droid
                     }
                     // Tier, Linear and Kommentar are passed by ref and refilled for this animal;
                     // the reads of Tier[...] and Kommentar[...] below depend on that.
-                    valtedor_AfETier Wuerfe = ModelViewZucht.getTierDaten(DSaId, ref Tier, ref Linear, ref Kommentar);
+                    valtedor_AfETier tierDaten = ModelViewZucht.getTierDaten(DSaId, ref Tier, ref Linear, ref Kommentar);
                     // The combination is shown as father's and mother's origin, for example 12x34.
-                    editTextKombination.Text = Wuerfe.HerkV.ToString() + "x" + Wuerfe.HerkM.ToString();
-                    editTextMutter.Text = Wuerfe.MutterId;
-                    editTextWurf.Text = Wuerfe.WurfDat.ToString();
-                    editTextVKOhrmarke.Text = Wuerfe.ManaOhrm.ToString();
+                    editTextKombination.Text = tierDaten.HerkV.ToString() + "x" + tierDaten.HerkM.ToString();
+                    editTextMutter.Text = tierDaten.MutterId;
+                    editTextWurf.Text = tierDaten.WurfDat.ToString();
+                    editTextVKOhrmarke.Text = tierDaten.ManaOhrm.ToString();
                     editTextBucht.Text = Tier["Bucht"];
                     editTextGewicht.Text = Tier["Gewicht"];
                     editTextZitzenLi.Text = Tier["ZitzenL"];

@@ -761,8 +761,8 @@ namespace syteVex.Droid
             };
 
             // Anomalien
-            List<string> T_02 = ModelViewZucht.getText("A_01");
-            ArrayAdapter<string> modeAdapter2 = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, T_02);
+            List<string> anomalien = ModelViewZucht.getText("A_01");
+            ArrayAdapter<string> modeAdapter2 = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, anomalien);
 
             this.autoCompleteTextViewAnomalie.Adapter = modeAdapter2;
             autoCompleteTextViewAnomalie.KeyPress += (object s, View.KeyEventArgs arg) =>
