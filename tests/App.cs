@@ -121,6 +121,17 @@ namespace syteVex.Tests
         /// <summary>The message of the newest open message dialog.</summary>
         protected static string Message => AndroidStandIn.Host.OpenDialogs.OfType<Android.App.AlertDialog>().LastOrDefault(d => d.MessageText.Length > 0)?.MessageText ?? "";
 
+        /// <summary>The pending transactions that match the condition (Para1..Para50, in the order written), the same in
+        /// the farm and the settings database.</summary>
+        protected static List<string[]> Pending(string where)
+        {
+            List<string[]> Read(string db) => App.Rows(db, "select * from valtedor_vorgaenge where " + where + " order by rowid")
+                .Select(r => r.Take(50).Select(c => c?.ToString() ?? "").ToArray()).ToList();
+            var farm = Read(App.FarmDb);
+            Assert.Equal(farm, Read(App.SettingsDb));
+            return farm;
+        }
+
         protected static string Dsa(string sau) => App.Rows(App.FarmDb, "select DSaID from valtedor_StammSau where Sau = '" + sau + "'").Single()[0].ToString();
     }
 }

@@ -33,14 +33,7 @@ namespace syteVex.Tests
 
         /// <summary>The pending transactions of a sow (Para1..Para50), the same in the farm and the settings database
         /// (the demo's own SaKond row of sow 221 stands in the farm database only).</summary>
-        static List<string[]> Saved(string sau)
-        {
-            List<string[]> Read(string db) => App.Rows(db, "select * from valtedor_vorgaenge where Para4 = '" + Dsa(sau) + "' and Para1 <> 'SaKond' order by rowid")
-                .Select(r => r.Take(50).Select(c => c?.ToString() ?? "").ToArray()).ToList();
-            var farm = Read(App.FarmDb);
-            Assert.Equal(farm, Read(App.SettingsDb));
-            return farm;
-        }
+        static List<string[]> Saved(string sau) => Pending("Para4 = '" + Dsa(sau) + "' and Para1 <> 'SaKond'");
 
         [Fact]
         public void Tierinfo_shows_a_sow_with_her_litters()

@@ -39,15 +39,8 @@ namespace syteVex.Tests
         static bool Checked(string id) => ((CompoundButton)Host.FindView(id)).Checked;
 
         /// <summary>The pending transactions of one kind (Para1..Para50, optionally of one sow), the same in both databases.</summary>
-        static List<string[]> Saved(string kind, string sau = null)
-        {
-            string where = "where Para1 = '" + kind + "'" + (sau == null ? "" : " and Para4 = '" + Dsa(sau) + "'") + " order by rowid";
-            List<string[]> Read(string db) => App.Rows(db, "select * from valtedor_vorgaenge " + where)
-                .Select(r => r.Take(50).Select(c => c?.ToString() ?? "").ToArray()).ToList();
-            var farm = Read(App.FarmDb);
-            Assert.Equal(farm, Read(App.SettingsDb));
-            return farm;
-        }
+        static List<string[]> Saved(string kind, string sau = null) =>
+            Pending("Para1 = '" + kind + "'" + (sau == null ? "" : " and Para4 = '" + Dsa(sau) + "'"));
 
         static List<string> Sows(string sql) => App.Rows(App.FarmDb, sql).Select(r => r[0].ToString()).OrderBy(s => s).ToList();
 
