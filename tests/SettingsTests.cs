@@ -42,6 +42,18 @@ namespace syteVex.Tests
         }
 
         [Fact]
+        public void A_barcode_or_RFID_field_without_a_whole_number_is_refused_and_nothing_is_stored()
+        {
+            var phone = App.Start(() => App.Farm("12345", "Testhof", 0));
+            phone.Do("tap buttonSetup");
+            phone.Do("tab tabHost 1");
+            phone.Do("type editTextAnzahlTage 40");
+            phone.Do("type editTextBarcodeRFIDLaenge abc");
+            Assert.Contains("Ungültiger Wert", phone.Do("tap buttonSave"));
+            Assert.Empty(App.Rows(App.SettingsDb, "select Wert from T_Einstellungen where Wert in ('abc', '40')"));
+        }
+
+        [Fact]
         public void Breeding_settings_are_kept_over_a_restart()
         {
             var phone = App.Start(() => App.Farm("12345", "Testhof", 0));

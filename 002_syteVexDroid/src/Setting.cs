@@ -315,13 +315,19 @@ namespace syteVex.Droid
         /// </summary>
         private void eberDatenSpeichern()
         {
-            // The raw text is persisted before the Int16 conversions below. A non-numeric or
-            // out-of-range entry (above 32767) makes Convert throw after these writes, leaving
-            // storage ahead of memory and skipping every later setting.
+            // Nothing is stored while a barcode or RFID field holds no whole number up to 32767,
+            // so the Int16 conversions below cannot fail and storage stays in step with memory.
+            foreach (EditText zahlFeld in new[] { editTextStellen, editTextBeginn, editTextLaenge, editTextRFIDStellen, editTextRFIDBeginn, editTextRFIDLaenge })
+            {
+                if (!Int16.TryParse(zahlFeld.Text, out _))
+                {
+                    MessageBox.showMessage(this, Model.ModelLocalize.GetString("F_Fehler", ""), Model.ModelLocalize.GetString("F_Farbeinstellungen_Fehlermeldung_Wertebereich_Caption", ""));
+                    return;
+                }
+            }
             Settings.setSettings("BarcodeEberBeginn", editTextBeginn.Text);
             Settings.setSettings("BarcodeEberStelligkeit", editTextStellen.Text);
             Settings.setSettings("BarcodeEberTiernrLaenge", editTextLaenge.Text);
-            // An empty field makes Convert.ToInt16 throw FormatException.
             Settings.BarcodeEberStelligkeit = Convert.ToInt16(editTextStellen.Text);
             Settings.BarcodeEberBeginn = Convert.ToInt16(editTextBeginn.Text);
             Settings.BarcodeEberTiernrLaenge = Convert.ToInt16(editTextLaenge.Text);
