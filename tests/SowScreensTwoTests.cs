@@ -265,13 +265,14 @@ namespace syteVex.Tests
         [Fact]
         public void Einzeltier_assigns_a_transponder_to_a_piglet()
         {
-            Demo("tap buttonSau", "dialog 2");
+            Demo("tap buttonSau", "dialog 2", "tap buttonSave");   // nothing looked up yet: nothing to save
             Animal(Nr, "DE094433380001");
             Assert.Equal("4001", Text("editTextTransponder"));
             var piglet = App.Rows(App.FarmDb, "select SauIntern, WurfDat, ETierIntern, SauName from valtedor_SfETier where IdentNr = 'DE094433380001'").Single();
             Assert.Equal(piglet[3].ToString(), Text("autoCompleteTextViewMutter"));
             Do("type editTextTransponder 4711", "tap buttonSave");
             Assert.Equal(Stored, Message);
+            Do("dialog OK", "tap buttonSave");   // a second save without a new lookup writes nothing
             var r = Saved("SfETier").Single();
             Assert.Equal(new[] { piglet[0].ToString(), De(DateTime.Parse(piglet[1].ToString())), piglet[2].ToString() }, r[3..6]);
             Assert.Equal(new[] { "DE094433380001", "", "4711" }, r[9..12]);
@@ -287,9 +288,11 @@ namespace syteVex.Tests
             Animal(Nr, "DE094433380012");   // litters of 232 and (twice) 243
             Assert.Equal("232", Text("autoCompleteTextViewMutter"));
             Do("key " + Nr, "type autoCompleteTextViewMutter 243", "key " + Nr);
-            Assert.Equal(De(Today.AddDays(-200)), Text("autoCompleteTextViewWurfDt"));
+            string first = De(DateTime.Parse(App.Rows(App.FarmDb, "select WurfDat from valtedor_SfETier where ETierIntern = 900105").Single()[0].ToString()));
+            Do("type autoCompleteTextViewWurfDt " + first, "key " + Nr);   // the earlier of the two litters of 243
+            Assert.Equal(first, Text("autoCompleteTextViewWurfDt"));
             Do("type editTextTransponder 0815", "tap buttonSave");
-            Assert.Equal(new[] { Dsa("243"), De(Today.AddDays(-200)), "900999" }, Saved("SfETier").Single()[3..6]);
+            Assert.Equal(new[] { Dsa("243"), first, "900105" }, Saved("SfETier").Single()[3..6]);
         }
 
         [Fact]

@@ -109,9 +109,7 @@ namespace syteVex.Droid
                     lstStrings2.Add("");
                     foreach (valtedor_SfETier tier in SfETier)
                     {
-                        // Each pass also writes the formatted date into the birth date field, so
-                        // that field ends up holding the date of the last record in the list.
-                        lstStrings2.Add(autoCompleteTextViewWurfDt.Text = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(tier.WurfDat)));
+                        lstStrings2.Add(string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(tier.WurfDat)));
                     }
                     ArrayAdapter<string> adapterWurfDt = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, lstStrings2);
                     adapterWurfDt.SetDropDownViewResource(Android.Resource.Layout.SimpleDropDownItem1Line);
@@ -282,11 +280,14 @@ namespace syteVex.Droid
         }
         private void datenSpeichern()
         {
-            // The save uses the first record of the last lookup. It throws if no lookup has been
-            // made yet, because SfETier is still null.
+            // The save uses the first record of the last lookup; it is skipped while no animal is
+            // loaded.
+            if (SfETier == null)
+                return;
             ModelView.ModelViewEinzeltier.saveTransponder(SfETier.First(), editTextTransponder.Text, DSaId);
-            // Fields are cleared and disabled after the save, so the next animal must be looked up
-            // again before another save.
+            // Fields and the record are cleared after the save, so the next animal must be looked
+            // up again before another save.
+            SfETier = null;
             felderLeeren();
             felderDisablen();
             MessageBox.showSave(this);
