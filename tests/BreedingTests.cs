@@ -186,6 +186,13 @@ namespace syteVex.Tests
             Animal(Nr, "DE094433390025");
             Assert.Contains("Falsches Geschlecht! Das Tier ist männlich", Messages);
             Assert.True(Host.FindView("buttonSave").Enabled);
+
+            // Leaving by the back key of a data field hands the early test's list on to no other screen.
+            CloseDialogs();
+            Do("key editTextGewicht Back", "dialog Ja", "tap buttonZucht", "dialog 1");
+            string offered = phone.Do("type " + VII + " DE09443339003");
+            Assert.Contains("DE094433390033", offered);
+            Assert.DoesNotContain("DE094433390034", offered);
         }
 
         [Fact]

@@ -327,6 +327,7 @@ namespace syteVex.Droid
                         MessageBox.showMessage(this, ModelLocalize.GetString("F_Belegen_Daten_Hinweis", ""), ModelLocalize.GetString("F_Belegen_Daten_Close", ""),
                             ModelLocalize.GetString("F_Button_Ja", ""), (sender2, args) =>
                             {
+                                ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                                 Finish();
                             }, ModelLocalize.GetString("F_Button_Nein", ""), (sender2, args) =>
                             {
@@ -334,6 +335,7 @@ namespace syteVex.Droid
                     }
                     else
                     {
+                        ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                         Finish();
                     }
                 }

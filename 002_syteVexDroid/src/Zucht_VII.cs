@@ -541,8 +541,8 @@ namespace syteVex.Droid
                     e.Handled = false;
                 }
 
-                // Back pressed inside a data field asks the same question as OnBackPressed, but
-                // does not clear ModelViewZucht._Tiere.
+                // Back pressed inside a data field asks the same question as OnBackPressed and
+                // clears ModelViewZucht._Tiere as well.
                 if (e.KeyCode == Keycode.Back)      // Zurück
                 {
                     if (this.autoCompleteTextViewTierNr.Text.Length > 0 && buttonSave.Enabled)
@@ -553,6 +553,7 @@ namespace syteVex.Droid
                             ModelLocalize.GetString("F_Button_Ja",""),
                             delegate
                             {
+                                ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                                 base.Finish();
                             },
                             ModelLocalize.GetString("F_Button_Nein",""),
@@ -560,6 +561,7 @@ namespace syteVex.Droid
                     }
                     else
                     {
+                        ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                         base.Finish();
                     }
                 }

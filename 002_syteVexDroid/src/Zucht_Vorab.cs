@@ -623,7 +623,7 @@ namespace syteVex.Droid
                     }
 
                     // Back pressed inside these fields asks the same question as OnBackPressed,
-                    // but does not clear the shared animal cache.
+                    // and clears the shared animal cache as well.
                     if (e.KeyCode == Keycode.Back)
                     {
                         if (autoCompleteTextViewTierNr.Text.Length > 0 && buttonSave.Enabled)
@@ -632,6 +632,7 @@ namespace syteVex.Droid
                                 ModelLocalize.GetString("F_Belegen_Daten_Close"),
                                 ModelLocalize.GetString("F_Button_Ja"), (senderAlert, args) =>
                                 {
+                                    ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                                     Finish();
                                 },
                                 ModelLocalize.GetString("F_Button_Nein"), (senderAlert, args) =>
@@ -641,6 +642,7 @@ namespace syteVex.Droid
                         }
                         else
                         {
+                            ModelViewZucht._Tiere = new Dictionary<string, List<string>>();
                             Finish();
                         }
                     }
