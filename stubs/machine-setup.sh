@@ -3,8 +3,8 @@
 # Needs Debian packages: openssl ca-certificates   (apt-get install -y openssl ca-certificates)
 # - /etc/hosts: service.example, filetransfer.example and smtp.mail.example point at 127.0.0.1, so the app's host names
 #   stay as they are in the code.
-# - A small local CA (trusted by this machine) and a certificate for smtp.mail.example signed by it, made once and kept in
-#   the state folder (first argument, default /var/lib/sytevex-stubs); the server's smtp.pfx (empty password) lies there.
+# - A small local CA (trusted by this machine) and a certificate for the three host names signed by it, made once and kept
+#   in the state folder (first argument, default /var/lib/sytevex-stubs); the servers' smtp.pfx (empty password) lies there.
 # - The CA's (empty) revocation list ca.crl (DER) beside them. MailKit checks revocation by default and .NET on Linux
 #   rejects a certificate whose CRL it cannot get, so the server certificate names a CRL distribution point,
 #   http://smtp.mail.example:8587/ca.crl, which stubs/MailServer serves (--crl, --crl-port).
@@ -44,14 +44,15 @@ fi
 if [ ! -s smtp.crt ] || [ ! -s smtp.key ] || [ ! -s smtp.pfx ] \
    || ! openssl x509 -in smtp.crt -noout -checkend 86400 >/dev/null 2>&1 \
    || ! openssl verify -CAfile ca.crt smtp.crt >/dev/null 2>&1 \
-   || ! openssl x509 -in smtp.crt -noout -ext crlDistributionPoints 2>/dev/null | grep -qF "$CRL_URL"; then
+   || ! openssl x509 -in smtp.crt -noout -ext crlDistributionPoints 2>/dev/null | grep -qF "$CRL_URL" \
+   || ! openssl x509 -in smtp.crt -noout -ext subjectAltName 2>/dev/null | grep -qF "DNS:filetransfer.example"; then
   openssl req -new -newkey rsa:2048 -nodes -sha256 \
     -keyout smtp.key -out smtp.csr -subj "/CN=$SMTP_NAME" 2>/dev/null
   cat > smtp.ext <<EXT
 basicConstraints=critical,CA:FALSE
 keyUsage=critical,digitalSignature,keyEncipherment
 extendedKeyUsage=serverAuth
-subjectAltName=DNS:$SMTP_NAME
+subjectAltName=$(printf 'DNS:%s,' $HOSTS_NAMES | sed 's/,$//')
 crlDistributionPoints=URI:$CRL_URL
 EXT
   openssl x509 -req -in smtp.csr -CA ca.crt -CAkey ca.key -CAcreateserial \
@@ -59,7 +60,7 @@ EXT
   openssl pkcs12 -export -inkey smtp.key -in smtp.crt -certfile ca.crt \
     -name "$SMTP_NAME" -passout pass: -out smtp.pfx
   rm -f smtp.csr smtp.ext
-  echo "machine-setup.sh: made certificate for $SMTP_NAME in $STATE/smtp.pfx" >&2
+  echo "machine-setup.sh: made certificate for $HOSTS_NAMES in $STATE/smtp.pfx" >&2
 fi
 chmod 600 ca.key smtp.key smtp.pfx
 

@@ -24,7 +24,7 @@ case "$1" in
   start)
     stop
     sleep 0.5
-    for port in 80 587; do
+    for port in 443 587; do
       (echo > "/dev/tcp/127.0.0.1/$port") 2>/dev/null && { echo "servers.sh: port $port is in use (servers of another data folder?)" >&2; exit 1; }
     done
     pfx=$(bash "$here/machine-setup.sh")
@@ -35,9 +35,10 @@ case "$1" in
     mkdir -p "$dir/mails" "$dir/exchange"
     nohup dotnet "$here/MailServer/bin/Debug/net10.0/MailServer.dll" --port 587 --mails "$dir/mails" --cert "$pfx" > "$dir/mail.log" 2>&1 &
     echo $! > "$dir/mail.pid"
-    nohup dotnet "$here/DataExchangeServer/bin/Debug/net10.0/DataExchangeServer.dll" --state "$dir/exchange" --pass-phrase "$phrase" --urls http://127.0.0.1:80 > "$dir/exchange.log" 2>&1 &
+    nohup dotnet "$here/DataExchangeServer/bin/Debug/net10.0/DataExchangeServer.dll" --state "$dir/exchange" --pass-phrase "$phrase" --urls https://127.0.0.1:443 \
+      --Kestrel:Certificates:Default:Path "$pfx" --Kestrel:Certificates:Default:Password "" > "$dir/exchange.log" 2>&1 &
     echo $! > "$dir/exchange.pid"
-    wait_port 587 && wait_port 80 ;;
+    wait_port 587 && wait_port 443 ;;
   stop) stop ;;
   *) echo "usage: servers.sh start|stop DIR" >&2; exit 2 ;;
 esac

@@ -12,7 +12,8 @@
 // The state (users, ready farm databases, uploaded files) is kept in the folder --state; State.cs describes its layout.
 //
 // Usage:
-//   DataExchangeServer --state DIR --pass-phrase TEXT [--urls http://127.0.0.1:80]
+//   DataExchangeServer --state DIR --pass-phrase TEXT [--urls https://127.0.0.1:443]
+//        --Kestrel:Certificates:Default:Path FILE.pfx --Kestrel:Certificates:Default:Password ""   (the app speaks HTTPS)
 //   DataExchangeServer adduser --state DIR USER PASSWORD    add a user, or set the password of one
 //   DataExchangeServer ready --state DIR USER FILE          put FILE ready as USER's farm database
 //
@@ -43,13 +44,13 @@ string stateDir = builder.Configuration["state"];
 string passPhrase = builder.Configuration["pass-phrase"];
 if (string.IsNullOrEmpty(stateDir) || passPhrase == null)
 {
-    Console.Error.WriteLine("usage: DataExchangeServer --state DIR --pass-phrase TEXT [--urls http://127.0.0.1:80]");
+    Console.Error.WriteLine("usage: DataExchangeServer --state DIR --pass-phrase TEXT [--urls https://127.0.0.1:443] --Kestrel:Certificates:Default:Path FILE.pfx");
     Console.Error.WriteLine("       DataExchangeServer adduser --state DIR USER PASSWORD");
     Console.Error.WriteLine("       DataExchangeServer ready --state DIR USER FILE");
     return 2;
 }
 if (string.IsNullOrEmpty(builder.Configuration["urls"]))
-    builder.WebHost.UseUrls("http://127.0.0.1:80");
+    builder.WebHost.UseUrls("https://127.0.0.1:443");
 
 StateFolder state = new StateFolder(stateDir, passPhrase);
 Directory.CreateDirectory(state.UsersDir);

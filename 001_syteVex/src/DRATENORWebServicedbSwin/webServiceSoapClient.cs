@@ -1134,6 +1134,7 @@ namespace syteVex.DRATENORWebServicedbSwin {
                 System.ServiceModel.BasicHttpBinding result = new System.ServiceModel.BasicHttpBinding();
                 result.MaxBufferSize = int.MaxValue;
                 result.MaxReceivedMessageSize = int.MaxValue;
+                result.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
                 return result;
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
@@ -1141,7 +1142,7 @@ namespace syteVex.DRATENORWebServicedbSwin {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.webServiceSoap)) {
-                return new System.ServiceModel.EndpointAddress("http://service.example/app/OhneAuth/webService.asmx");
+                return new System.ServiceModel.EndpointAddress("https://service.example/app/OhneAuth/webService.asmx");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

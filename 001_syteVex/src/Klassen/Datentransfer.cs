@@ -10,7 +10,7 @@ namespace syteVex.Klassen
     {
         public static bool SFlag { get { return Settings.SFlag; } }
         public static string CryptInternetPasswort = "<CRYPT_PASSWORD>";
-        public static string DRATENORUrlSSL = "http://filetransfer.example/dbs/OhneAuth/FileTransfer.ashx";
+        public static string DRATENORUrlSSL = "https://filetransfer.example/dbs/OhneAuth/FileTransfer.ashx";
 
         public static bool FehlerFlag = false;
         public static string FehlerText = "";
