@@ -96,9 +96,7 @@ namespace syteVex.Droid
             catch (Exception) { }
             SetContentView(Resource.Layout.Main);
 
-            // Convert.ToInt16 throws OverflowException for a version code above 32767. This runs
-            // before anything is set up, so activity creation would fail.
-            versionsCode = Convert.ToInt16(PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode);
+            versionsCode = Convert.ToInt32(PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode);
             
             // Forms must be initialised before the service locators and Init, because they use the
             // shared Forms-based code.
