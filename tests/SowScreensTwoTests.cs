@@ -266,6 +266,9 @@ namespace syteVex.Tests
         public void Einzeltier_assigns_a_transponder_to_a_piglet()
         {
             Demo("tap buttonSau", "dialog 2", "tap buttonSave");   // nothing looked up yet: nothing to save
+            Animal(Nr, "DE0000");
+            Assert.Equal("Es wurde kein Tier mit IdentNr. DE0000 gefunden.", Message);
+            Do("dialog OK");
             Animal(Nr, "DE094433380001");
             Assert.Equal("4001", Text("editTextTransponder"));
             var piglet = App.Rows(App.FarmDb, "select SauIntern, WurfDat, ETierIntern, SauName from valtedor_SfETier where IdentNr = 'DE094433380001'").Single();
@@ -287,7 +290,8 @@ namespace syteVex.Tests
             Do("tap buttonSau", "dialog 2");
             Animal(Nr, "DE094433380012");   // litters of 232 and (twice) 243
             Assert.Equal("232", Text("autoCompleteTextViewMutter"));
-            Do("key " + Nr, "type autoCompleteTextViewMutter 243", "key " + Nr);
+            Do("key " + Nr, "type autoCompleteTextViewMutter 999", "key " + Nr);   // no such mother: nothing changes
+            Do("type autoCompleteTextViewMutter 243", "key " + Nr);
             string first = De(DateTime.Parse(App.Rows(App.FarmDb, "select WurfDat from valtedor_SfETier where ETierIntern = 900105").Single()[0].ToString()));
             Do("type autoCompleteTextViewWurfDt " + first, "key " + Nr);   // the earlier of the two litters of 243
             Assert.Equal(first, Text("autoCompleteTextViewWurfDt"));

@@ -140,13 +140,13 @@ namespace syteVex.Droid
                         }
                     }
                 }
-                else
+                else if (SfETier != null)
                 {
                     // When the match is resolved by mother alone, DSaId is looked up here. The
-                    // exactly-one-record path above leaves DSaId at its previous value.
+                    // exactly-one-record path above leaves DSaId at its previous value. A mother
+                    // that matches no record changes nothing.
                     DSaId = syteVex.Klassen.Tier.getDsaId(tierId, sIdent); 
                     editTextTransponder.Enabled = true;
-                    // First() throws if the narrowed query returned no records.
                     editTextTransponder.Text = SfETier.First().Transponder.Trim().Length > 0 ? SfETier.First().Transponder : "";
                     autoCompleteTextViewWurfDt.Text = string.Format("{0:dd.MM.yyyy}", Convert.ToDateTime(SfETier.First().WurfDat));
                     TierVorgang = ModelView.ModelViewEinzeltier.getVorgang("SfETier", "Para10", tierId);
@@ -160,11 +160,14 @@ namespace syteVex.Droid
                     }                    
                 }
             }
+            else if (SfETier == null)
+            {
+                MessageBox.showMessage(this, syteVex.Model.ModelLocalize.GetString("F_Fehler", ""), string.Format(syteVex.Model.ModelLocalize.GetString("F_Tierinfo_KeinTierGefunden", ""), sIdent, tierId));
+            }
             else
             {
                 // This covers a single match, the first lookup, or an empty mother field. In every
-                // case the first record fills all fields. First() throws if SfETier is null or
-                // empty.
+                // case the first record fills all fields.
                 DSaId = syteVex.Klassen.Tier.getDsaId(tierId, sIdent);
                 editTextTransponder.Enabled = true;
                 editTextTransponder.Text = SfETier.First().Transponder.Trim().Length > 0 ? SfETier.First().Transponder : "";
