@@ -293,7 +293,7 @@ namespace syteVex.Tests
             Do("key " + Nr, "type autoCompleteTextViewMutter 999", "key " + Nr);   // no such mother: nothing changes
             Do("type autoCompleteTextViewMutter 243", "key " + Nr);
             string first = De(DateTime.Parse(App.Rows(App.FarmDb, "select WurfDat from valtedor_SfETier where ETierIntern = 900105").Single()[0].ToString()));
-            Do("type autoCompleteTextViewWurfDt " + first, "key " + Nr);   // the earlier of the two litters of 243
+            Do("type autoCompleteTextViewWurfDt " + first, "key " + Nr);   // the first of the two litters of 243 in the table, not the last
             Assert.Equal(first, Text("autoCompleteTextViewWurfDt"));
             Do("type editTextTransponder 0815", "tap buttonSave");
             Assert.Equal(new[] { Dsa("243"), first, "900105" }, Saved("SfETier").Single()[3..6]);
